@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class AVDialogBox : MonoBehaviour
+{
+    YesNoDialogFunction m_YesNoFunction;
+
+    public static void showConfirmBox( string title, string message )
+    {
+        AVMsgBox.Show(title, message);
+    }
+
+    public static void CreateYesNoBox( string title, string msg, YesNoDialogFunction func )
+    {
+    }
+    public void YesNoCallback( string msg )
+    {
+        m_YesNoFunction(msg == "true");
+        Destroy( gameObject );
+    }
+
+}

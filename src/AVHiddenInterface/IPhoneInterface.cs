@@ -1,0 +1,16 @@
+using UnityEngine;
+
+namespace AVHiddenInterface
+{
+    class IPhoneInterface
+    {
+
+        public class Notifications
+        {
+            public static void ClearBadgeNumber ()
+            {
+            }
+        }
+
+    }
+}
