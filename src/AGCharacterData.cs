@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using GranRunCharacters;
+using static GranRunCharacters;
 
 public class AGCharacterData
 {

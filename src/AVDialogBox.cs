@@ -11,6 +11,8 @@ public class AVDialogBox : MonoBehaviour
 
     public static void CreateYesNoBox( string title, string msg, YesNoDialogFunction func )
     {
+        new GameObject("AVDialogBox " + title).AddComponent<AVDialogBox>().m_YesNoFunction = func;
+        AVAndroidInterface.Dialogs.ShowYesNoBox(title, msg, "AVDialogBox " + title, "YesNoCallback");
     }
     public void YesNoCallback( string msg )
     {

@@ -16,7 +16,7 @@ public abstract class AVInAppUnity : MonoBehaviour
             }
 			if( m_Instance == null )
             {
-                m_Instance = new GameObject().AddComponent<AVInAppUnityAndoid>();
+                m_Instance = new GameObject().AddComponent<AVInAppUnityAmazon>();
 			}
 			return m_Instance;
 		}

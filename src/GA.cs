@@ -6,7 +6,7 @@ public class GA
     {
         GoogleAnalytics.Instance.OnStart();
     }
-    public static void Event(string category, string action, string opt_label, long opt_value)
+    public static void Event(string category, string action, string opt_label, long opt_value = 0)
     {
         GoogleAnalytics.Instance.LogEvent(category, action, opt_label, opt_value);
     }

@@ -85,6 +85,7 @@ namespace TorriRo
             gameObject.name = "TorriRo.AVNotificationManager";
 
             waitingOnRegistration = true;
+            AVAndroidInterface.Notifications.RegisterPushNotifications();
 
             TorriRo.Debug.Trace ("Waiting for Push Token response.");
         }

@@ -1,0 +1,18 @@
+/*
+ * The start: reads session commands from standard input, one a line, and runs them on the scene.
+ */
+using System;
+
+public static class Program
+{
+    public static void Main()
+    {
+        Session session = new Session(Console.Out);
+        string line;
+        while ((line = Console.ReadLine()) != null)
+        {
+            session.Run(line);
+        }
+        session.End();
+    }
+}

@@ -1,0 +1,237 @@
+/*
+ * The Unity player's part: builds the scene, steps the engine stand-in's loop at 30 frames a second and
+ * carries out the session commands (open, tap, swipe, key, wait, answer, send, pause, resume, set, show).
+ */
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using AVAndroidInterface;
+using UnityEngine;
+using Object = UnityEngine.Object;
+
+public class Session
+{
+    public const float FrameTime = 1f / 30f;
+
+    private readonly TextWriter m_Output;
+
+    public Session(TextWriter output)
+    {
+        m_Output = output;
+        PlayerLoop.Reset();
+        Scene.Build();
+        Step(1);
+    }
+
+    public static void Step(int frames)
+    {
+        for (int i = 0; i < frames; i++)
+        {
+            PlayerLoop.Step(FrameTime);
+        }
+    }
+
+    public void Run(string line)
+    {
+        int comment = line.IndexOf('#');
+        if (comment >= 0)
+        {
+            line = line.Substring(0, comment);
+        }
+        string[] words = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+        if (words.Length == 0)
+        {
+            return;
+        }
+        string rest = words.Length > 1 ? line.Trim().Substring(words[0].Length).Trim() : string.Empty;
+
+        switch (words[0])
+        {
+            case "open": Open(words[1]); break;
+            case "tap": Tap(rest); break;
+            case "swipe": Swipe(words[1]); break;
+            case "key": Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1])); break;
+            case "wait": Step((int)Math.Round(float.Parse(words[1], CultureInfo.InvariantCulture) / FrameTime) - 1); break;
+            case "answer": Dialogs.Answer(words[1] == "yes"); break;
+            case "send": Send(words); break;
+            case "pause": PlayerLoop.SendApplicationPause(true); break;
+            case "resume": PlayerLoop.SendApplicationPause(false); break;
+            case "set": Set(words[1], words[2]); break;
+            case "show": Show(rest); break;
+            default: throw new ArgumentException("unknown command: " + words[0]);
+        }
+        Step(1);
+    }
+
+    public void End()
+    {
+        PlayerPrefs.Save();
+    }
+
+    private static Type GameType(string name)
+    {
+        return typeof(NMenuManager).Assembly.GetType(name) ?? throw new ArgumentException("no class " + name);
+    }
+
+    private static void Open(string menuClass)
+    {
+        IMenu menu = (IMenu)Object.FindObjectOfType(GameType(menuClass));
+        if (menu is MenuPlay)
+        {
+            // The main menu's play button, which this code does not hold, starts a run first.
+            NMenuManager.Manager.RestartGame();
+        }
+        NMenuManager.Manager.DisplayMenu(menu);
+    }
+
+    public static GameObject Find(string path)
+    {
+        string[] names = path.Split('/');
+        GameObject found = PlayerLoop.RootObjects.FirstOrDefault(go => go.name == names[0]);
+        for (int i = 1; found != null && i < names.Length; i++)
+        {
+            found = FindDescendant(found.transform, names[i]);
+        }
+        return found ?? throw new ArgumentException("nothing at " + path);
+    }
+
+    private static GameObject FindDescendant(Transform parent, string name)
+    {
+        foreach (Transform child in parent)
+        {
+            if (child.name == name)
+            {
+                return child.gameObject;
+            }
+        }
+        foreach (Transform child in parent)
+        {
+            GameObject found = FindDescendant(child, name);
+            if (found != null)
+            {
+                return found;
+            }
+        }
+        return null;
+    }
+
+    private static void Tap(string path)
+    {
+        GameObject target = Find(path);
+        if (!target.activeInHierarchy)
+        {
+            throw new InvalidOperationException(path + " is not on screen");
+        }
+        target.SendMessage("OnClick");
+    }
+
+    private static void Swipe(string direction)
+    {
+        Vector2 step = direction == "left" ? new Vector2(-40, 0) : direction == "right" ? new Vector2(40, 0)
+            : direction == "up" ? new Vector2(0, 40) : new Vector2(0, -40);
+        Vector2 position = new Vector2(Screen.width / 2f, Screen.height / 2f);
+        Input.SetTouches(new Touch { fingerId = 0, position = position, phase = TouchPhase.Began, tapCount = 1 });
+        Step(1);
+        for (int i = 0; i < 4; i++)
+        {
+            position += step;
+            Input.SetTouches(new Touch { fingerId = 0, position = position, deltaPosition = step, phase = TouchPhase.Moved, tapCount = 1 });
+            Step(1);
+        }
+        Input.SetTouches(new Touch { fingerId = 0, position = position, phase = TouchPhase.Ended, tapCount = 1 });
+    }
+
+    private void Send(string[] words)
+    {
+        if (words[1] == "AVInAppUnity" && words[2] == "PurchaseNotification")
+        {
+            // Billing answers unpaid here: the start grants no purchase.
+            m_Output.WriteLine("refused: billing answers unpaid");
+            return;
+        }
+        UnityPlayer.UnitySendMessage(words[1], words[2], words.Length > 3 ? string.Join(" ", words.Skip(3)) : string.Empty);
+    }
+
+    private static void Set(string target, string value)
+    {
+        int dot = target.LastIndexOf('.');
+        string owner = target.Substring(0, dot);
+        string member = target.Substring(dot + 1);
+        object instance = null;
+        Type type;
+        if (owner.Contains('/'))
+        {
+            instance = Find(owner).GetComponents<Component>().First(c => c.GetType().GetMember(member).Length > 0);
+            type = instance.GetType();
+        }
+        else
+        {
+            type = GameType(owner);
+            if (type.GetMember(member, BindingFlags.Public | BindingFlags.Static).Length == 0)
+            {
+                instance = Object.FindObjectOfType(type);
+            }
+        }
+        MemberInfo info = type.GetMember(member)[0];
+        Type valueType = info is FieldInfo field ? field.FieldType : ((PropertyInfo)info).PropertyType;
+        object converted = valueType.IsEnum ? Enum.Parse(valueType, value) : Convert.ChangeType(value, valueType, CultureInfo.InvariantCulture);
+        if (info is FieldInfo f)
+        {
+            f.SetValue(instance, converted);
+        }
+        else
+        {
+            ((PropertyInfo)info).SetValue(instance, converted);
+        }
+    }
+
+    public void Show(string path)
+    {
+        StringBuilder text = new StringBuilder();
+        if (path.Length == 0)
+        {
+            foreach (GameObject root in PlayerLoop.RootObjects.ToArray())
+            {
+                Describe(root.transform, 0, text);
+            }
+        }
+        else
+        {
+            Describe(Find(path).transform, 0, text);
+        }
+        if (Dialogs.IsShowingDialog())
+        {
+            text.AppendLine("dialog: " + Dialogs.CurrentTitle + " | " + Dialogs.CurrentMessage);
+        }
+        m_Output.Write(text.ToString());
+    }
+
+    private static void Describe(Transform transform, int depth, StringBuilder text)
+    {
+        if (!transform.gameObject.activeInHierarchy)
+        {
+            return;
+        }
+        Vector3 p = transform.localPosition;
+        text.Append(new string(' ', depth * 2)).Append(transform.name)
+            .Append(string.Format(CultureInfo.InvariantCulture, " ({0:0.##}, {1:0.##}, {2:0.##})", p.x, p.y, p.z));
+        UILabel label = transform.GetComponent<UILabel>();
+        if (label != null)
+        {
+            text.Append(" \"").Append(label.text?.Replace("\n", "\\n")).Append('"');
+        }
+        UISprite sprite = transform.GetComponent<UISprite>();
+        if (sprite != null && !string.IsNullOrEmpty(sprite.spriteName))
+        {
+            text.Append(" [").Append(sprite.spriteName).Append(']');
+        }
+        text.AppendLine();
+        foreach (Transform child in transform)
+        {
+            Describe(child, depth + 1, text);
+        }
+    }
+}

@@ -1,0 +1,7 @@
+public static class AGTheme
+{
+    public static string GetVersion()
+    {
+        return CurrentBundleVersion.version;
+    }
+}

@@ -1,0 +1,7 @@
+public enum enCellDir
+{
+    North,
+    South,
+    East,
+    West
+}

@@ -1,0 +1,5 @@
+public enum enCellType
+{
+    Normal,
+    ChavBash
+}

@@ -1,0 +1,57 @@
+// Stands in for NGUI's NGUIMath: widget bounds. Rule: every active widget under child (child
+// included) is a rectangle centred on its transform's localPosition, its localScale wide and high (a
+// label: the characters of its longest line times localScale.x wide, its lines times localScale.y
+// high; see UIWidget.LocalSize). Rectangles are carried up through each parent's localScale and
+// localPosition (rotation ignored) until root, so the bounds are in root's own units; z size is 0.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public static class NGUIMath
+{
+    public static Bounds CalculateRelativeWidgetBounds(Transform root, Transform child)
+    {
+        UIWidget[] widgets = child.GetComponentsInChildren<UIWidget>();
+        if (widgets.Length == 0)
+        {
+            return new Bounds(new Vector3(0f, 0f, 0f), new Vector3(0f, 0f, 0f));
+        }
+
+        Vector3 min = new Vector3(float.MaxValue, float.MaxValue, float.MaxValue);
+        Vector3 max = new Vector3(float.MinValue, float.MinValue, float.MinValue);
+        foreach (UIWidget widget in widgets)
+        {
+            float width;
+            float height;
+            widget.LocalSize(out width, out height);
+            Vector3 centre = new Vector3(0f, 0f, 0f);
+            for (Transform t = widget.transform; t != null && t != root; t = t.parent)
+            {
+                Vector3 scale = t.localScale;
+                Vector3 position = t.localPosition;
+                centre = new Vector3(position.x + scale.x * centre.x, position.y + scale.y * centre.y, position.z + scale.z * centre.z);
+                width *= Math.Abs(scale.x);
+                height *= Math.Abs(scale.y);
+            }
+            min = new Vector3(Math.Min(min.x, centre.x - width / 2f), Math.Min(min.y, centre.y - height / 2f), Math.Min(min.z, centre.z));
+            max = new Vector3(Math.Max(max.x, centre.x + width / 2f), Math.Max(max.y, centre.y + height / 2f), Math.Max(max.z, centre.z));
+        }
+        return new Bounds(new Vector3((min.x + max.x) / 2f, (min.y + max.y) / 2f, (min.z + max.z) / 2f),
+            new Vector3(max.x - min.x, max.y - min.y, max.z - min.z));
+    }
+
+    // The active children of parent in order of name, as UITable and UIGrid lay them out.
+    internal static List<Transform> ActiveChildrenByName(Transform parent)
+    {
+        List<Transform> children = new List<Transform>();
+        foreach (Transform child in parent)
+        {
+            if (child.gameObject.activeSelf)
+            {
+                children.Add(child);
+            }
+        }
+        children.Sort((a, b) => string.CompareOrdinal(a.name, b.name));
+        return children;
+    }
+}

@@ -1,0 +1,7 @@
+// Stands in for NGUI's UISprite: a widget showing the atlas image named spriteName (no atlas here).
+using UnityEngine;
+
+public class UISprite : UIWidget
+{
+    public string spriteName;
+}

@@ -1,0 +1,46 @@
+// Stands in for UnityEngine.Component: a part attached to a GameObject.
+using System;
+
+namespace UnityEngine
+{
+    public class Component : Object
+    {
+        internal GameObject m_GameObject;
+
+        public GameObject gameObject
+        {
+            get { return m_GameObject; }
+        }
+
+        public Transform transform
+        {
+            get { return m_GameObject.transform; }
+        }
+
+        public override string name
+        {
+            get { return m_GameObject.name; }
+            set { m_GameObject.name = value; }
+        }
+
+        public T GetComponent<T>()
+        {
+            return m_GameObject.GetComponent<T>();
+        }
+
+        public Component GetComponent(Type type)
+        {
+            return m_GameObject.GetComponent(type);
+        }
+
+        public T[] GetComponentsInChildren<T>()
+        {
+            return m_GameObject.GetComponentsInChildren<T>();
+        }
+
+        public void SendMessage(string methodName, object value = null)
+        {
+            m_GameObject.SendMessage(methodName, value);
+        }
+    }
+}

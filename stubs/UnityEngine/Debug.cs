@@ -1,0 +1,29 @@
+// Stands in for UnityEngine.Debug: the engine's log, written to standard error.
+using System;
+
+namespace UnityEngine
+{
+    public static class Debug
+    {
+        public static void Log(object message)
+        {
+            Console.Error.WriteLine(message);
+        }
+
+        public static void LogWarning(object message)
+        {
+            Console.Error.WriteLine("Warning: " + message);
+        }
+
+        public static void LogError(object message)
+        {
+            Console.Error.WriteLine("Error: " + message);
+        }
+
+        // The editor would pause here; a player goes on.
+        public static void Break()
+        {
+            Console.Error.WriteLine("Debug.Break");
+        }
+    }
+}

@@ -1,0 +1,12 @@
+// Stands in for UnityEngine.LogType: the kinds of log message.
+namespace UnityEngine
+{
+    public enum LogType
+    {
+        Error,
+        Assert,
+        Warning,
+        Log,
+        Exception
+    }
+}

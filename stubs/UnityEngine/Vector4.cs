@@ -1,0 +1,19 @@
+// Stands in for UnityEngine.Vector4: a mutable 4D vector (NGUI's clip ranges).
+namespace UnityEngine
+{
+    public struct Vector4
+    {
+        public float x;
+        public float y;
+        public float z;
+        public float w;
+
+        public Vector4(float x, float y, float z, float w)
+        {
+            this.x = x;
+            this.y = y;
+            this.z = z;
+            this.w = w;
+        }
+    }
+}

@@ -1,0 +1,13 @@
+// Stands in for UnityEngine.WaitForSeconds: a coroutine waits until Time.time has advanced by the seconds.
+namespace UnityEngine
+{
+    public sealed class WaitForSeconds : YieldInstruction
+    {
+        internal readonly float m_Seconds;
+
+        public WaitForSeconds(float seconds)
+        {
+            m_Seconds = seconds;
+        }
+    }
+}
