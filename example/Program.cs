@@ -11,7 +11,14 @@ public static class Program
         string line;
         while ((line = Console.ReadLine()) != null)
         {
-            session.Run(line);
+            try
+            {
+                session.Run(line);
+            }
+            catch (ArgumentException e)
+            {
+                Console.Error.WriteLine("error: " + e.Message);
+            }
         }
         session.End();
     }

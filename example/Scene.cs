@@ -72,18 +72,21 @@ public static class Scene
         NMenuManager manager = managerObject.AddComponent<NMenuManager>();
         manager.PlayMenu = Menu<MenuPlay>(play =>
         {
-            play.ResumeCountdownLabel.transform.parent = play.ResumeCountdownParent.transform;
+            play.ResumeCountdownParent = Child(play.Panel, "ResumeCountdownParent");
+            play.ResumeCountdownLabel = Child(play.ResumeCountdownParent, "ResumeCountdownLabel").AddComponent<UILabel>();
         });
         manager.PauseMenu = Menu<MenuPause>(null);
         manager.StoreMenu = Menu<MenuStore>(null);
         manager.CostumeMenu = Menu<MenuCostume>(costume =>
         {
             costume.Characters = granRunCharacters;
+            costume.tokenObject = Child(costume.Panel, "tokenObject").transform;
             costume.tokenObjects = new GameObject[Costumes.Length];
             for (int i = 0; i < Costumes.Length; i++)
             {
                 costume.tokenObjects[i] = Child(costume.tokenObject.gameObject, "Token" + i);
             }
+            costume.SelectionDotGrid = Child(costume.Panel, "SelectionDotGrid").AddComponent<UIGrid>();
             costume.SelectionDotGrid.cellWidth = 40;
             costume.SelectionDots.Add(Child(costume.SelectionDotGrid.gameObject, "Dot").AddComponent<UISprite>());
         });
@@ -98,10 +101,10 @@ public static class Scene
         manager.OfferWallMenu = Menu<MenuOfferWall>(offerWall =>
         {
             offerWall.musicSource = camera.GetComponent<AudioSource>();
-            offerWall.RandomOfferTilePrefab = OfferTile("Random");
-            offerWall.GemOfferTilePrefab = OfferTile("Gem");
-            offerWall.CoinOfferTilePrefabFacebook = OfferTile("CoinFacebook");
-            offerWall.CoinOfferTilePrefabTwitter = OfferTile("CoinTwitter");
+            offerWall.RandomOfferTilePrefab = OfferTile("Random", OfferWallSlot.eRewardType.Random);
+            offerWall.GemOfferTilePrefab = OfferTile("Gem", OfferWallSlot.eRewardType.Gems);
+            offerWall.CoinOfferTilePrefabFacebook = OfferTile("CoinFacebook", OfferWallSlot.eRewardType.Coins);
+            offerWall.CoinOfferTilePrefabTwitter = OfferTile("CoinTwitter", OfferWallSlot.eRewardType.Coins);
         });
         manager.MysteryBoxMenu = Menu<MenuMysteryBox>(null);
         manager.PromotionMenu = Menu<MenuPromotion>(null);
@@ -143,11 +146,11 @@ public static class Scene
         return go;
     }
 
-    private static GameObject OfferTile(string name)
+    private static GameObject OfferTile(string name, OfferWallSlot.eRewardType rewardType)
     {
         return Prefab("Prefabs/OfferTile" + name, tile =>
         {
-            tile.AddComponent<OfferWallSlot>();
+            tile.AddComponent<OfferWallSlot>().RewardType = rewardType;
             tile.AddComponent<ButtonEventHandler>();
             Child(tile, "TitleLabel").AddComponent<UILabel>();
             Child(tile, "InfoLabel").AddComponent<UILabel>();
@@ -170,8 +173,8 @@ public static class Scene
                 field.SetValue(menu, StoreProduct(menu.Panel, field.Name));
             }
         }
-        Fill(menu, menu.Panel);
         setUp?.Invoke(menu);
+        Fill(menu, menu.Panel);
         root.SetActive(true);
         return menu;
     }
@@ -218,7 +221,7 @@ public static class Scene
                 }
                 field.SetValue(target, widget);
             }
-            else if (type.IsClass && type.IsSerializable && type.Assembly == GameAssembly)
+            else if (type.IsClass && type.IsDefined(typeof(SerializableAttribute)) && type.Assembly == GameAssembly)
             {
                 object group = Activator.CreateInstance(type);
                 GameObject groupObject = Child(holder, field.Name);

@@ -152,7 +152,14 @@ public class Session
             m_Output.WriteLine("refused: billing answers unpaid");
             return;
         }
-        UnityPlayer.UnitySendMessage(words[1], words[2], words.Length > 3 ? string.Join(" ", words.Skip(3)) : string.Empty);
+        string argument = words.Length > 3 ? string.Join(" ", words.Skip(3)) : string.Empty;
+        if (bool.TryParse(argument, out bool flag))
+        {
+            // What the gameplay would call, such as the player's death: GamePlayer KillPlayer false.
+            GameObject.Find(words[1]).SendMessage(words[2], flag);
+            return;
+        }
+        UnityPlayer.UnitySendMessage(words[1], words[2], argument);
     }
 
     private static void Set(string target, string value)

@@ -491,7 +491,7 @@ public class MenuCostume : IMenu
         }
         else
         {
-            if (Characters.IsCharacterLocked(left ? prefabD : prefabA))
+            if (Characters.IsCharacterLocked(left ? prefabC : prefabA))
             {
                 SetCostumePadlocked();
             }
@@ -499,7 +499,7 @@ public class MenuCostume : IMenu
             {
                 SetCostumeUnlocked();
             }
-            dataToDisplay = AGCharacterData.GetDataForType(left ? prefabD : prefabA);
+            dataToDisplay = AGCharacterData.GetDataForType(left ? prefabC : prefabA);
             CurrentSelectedOrderSkin = RoundSkinIndex(left ? CurrentSelectedOrderSkin + 1 : CurrentSelectedOrderSkin - 1);
             StartCoroutine(CycleCharacters(left, skinA, skinB, skinC, skinD));
         }

@@ -9,13 +9,10 @@ public class OfferWallSlot : MonoBehaviour
         Random
     }
 
-    private eRewardType m_RewardType;
-    private int m_RewardAmount;
+    // Set on the tile's prefab: a video tile stays Random whatever reward its text shows.
+    public eRewardType RewardType;
 
-    public eRewardType RewardType
-    {
-        get { return m_RewardType; }
-    }
+    private int m_RewardAmount;
 
     public int RewardAmount
     {
@@ -29,7 +26,6 @@ public class OfferWallSlot : MonoBehaviour
 
     public void SetButtonInfo(string title, string info, string iconSpriteName, eRewardType rewardType, int reward, Texture2D iconTexture)
     {
-        m_RewardType = rewardType;
         m_RewardAmount = reward;
 
         transform.FindChild("TitleLabel").GetComponent<UILabel>().text = title;
