@@ -3,11 +3,13 @@
  */
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 
 public class TestScene
 {
     public readonly StringWriter Output = new StringWriter();
+    public readonly StringWriter Log = new StringWriter();
     public readonly Session Session;
 
     public TestScene(params string[] prefs)
@@ -21,6 +23,7 @@ public class TestScene
         }
         GameData.ResetRun();
         GameData.GameState = GameState.MainMenu;
+        Console.SetError(Log);
         Session = new Session(Output);
     }
 
@@ -38,6 +41,11 @@ public class TestScene
         Output.GetStringBuilder().Clear();
         Session.Show(path);
         return Output.ToString();
+    }
+
+    public string[] Lines(string start)
+    {
+        return Log.ToString().Split('\n').Where(line => line.StartsWith(start)).ToArray();
     }
 
     public static T Find<T>(string path) where T : Component
