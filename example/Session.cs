@@ -36,7 +36,7 @@ public class Session
 
     public void Run(string line)
     {
-        int comment = line.IndexOf('#');
+        int comment = (" " + line).IndexOf(" #");
         if (comment >= 0)
         {
             line = line.Substring(0, comment);

@@ -9,8 +9,7 @@ public enum AVMsgBoxType
 public enum AVMsgBoxResponse
 {
     YES,
-    NO,
-    OK
+    NO
 }
 
 public static class AVMsgBox

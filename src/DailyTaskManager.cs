@@ -22,8 +22,6 @@ public class DailyTaskManager
     private const string LETTERS_KEY = "DailyTaskLetters";
     private const string DAYS_COMPLETED_KEY = "DailyTaskDaysCompleted";
 
-    public TimeSpan TimeRemaining { get; private set; }
-
     private DailyTaskManager()
     {
     }
@@ -50,10 +48,9 @@ public class DailyTaskManager
         PlayerPrefs.Save();
     }
 
-    // Time left until the next word.
+    // MenuDailyTask's Update counts down to the next word itself.
     public void UpdateTimer()
     {
-        TimeRemaining = DateTime.Today.AddDays(1) - DateTime.Now;
     }
 
     public bool WordAvailable
@@ -79,40 +76,6 @@ public class DailyTaskManager
     public int GetNumLettersCollected()
     {
         return PlayerPrefs.GetInt(LETTERS_KEY, 0);
-    }
-
-    public void CollectLetter()
-    {
-        CheckForWordReset();
-        if (!WordAvailable)
-        {
-            return;
-        }
-
-        int letters = GetNumLettersCollected() + 1;
-        PlayerPrefs.SetInt(LETTERS_KEY, letters);
-        PlayerPrefs.Save();
-
-        MenuPlay hud = NMenuManager.Manager.PlayMenu;
-        bool hudShowing = hud.IsPanelShowing();
-        if (hudShowing)
-        {
-            hud.DisplayLetterNotification();
-        }
-
-        if (letters == GetCurrentWord().Length)
-        {
-            int day = GetDaysCompleted();
-            int reward = Rewards[Mathf.Min(day, Rewards.Length - 1)];
-            PlayerPrefs.SetInt(DAYS_COMPLETED_KEY, day + 1);
-            PlayerPrefs.SetString(LAST_COMPLETED_KEY, DateString(DateTime.Today));
-            AGRewards.AwardCoins(reward);
-
-            if (hudShowing)
-            {
-                hud.DisplayNotification("Daily Task Complete!", reward.ToString("N0") + " coins", string.Empty);
-            }
-        }
     }
 
     static string DateString(DateTime date)

@@ -11,11 +11,6 @@ public class GamePlayer : MonoBehaviour
         get { return GameData.IsPlayerDead; }
     }
 
-    public bool IsPowered
-    {
-        get { return GameData.DistanceThisRun < GameData.PoweredUntilDistance; }
-    }
-
     /// <summary>
     /// ends the run: quit (pause menu, long app pause) shows no death screen, otherwise the HUD
     /// goes and the death screen comes up

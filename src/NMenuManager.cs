@@ -84,11 +84,11 @@ public class NMenuManager : MonoBehaviour
             PlayerPrefs.Save();
         };
 
-        foreach (AGCharacterData character in AGCharacterData.StaticList)
+        foreach (AVInAppID id in AVInAppUnity.PurchaseList)
         {
-            if (character.LinkedIAPData != null)
+            if (id.isPlayableChracter)
             {
-                character.LinkedIAPData.OnBought = character.UnlockAndSelect;
+                id.OnBought = AGCharacterData.GetDataForName(id.Name).UnlockAndSelect;
             }
         }
     }

@@ -14,20 +14,10 @@ namespace TorriRo
             UnityEngine.Debug.Log(tag + ": " + msg);
         }
 
+        // Every caller passes LogType.Warning.
         public static void Trace(string tag, string msg, LogType type)
         {
-            if (type == LogType.Warning)
-            {
-                UnityEngine.Debug.LogWarning(tag + ": " + msg);
-            }
-            else if (type == LogType.Log)
-            {
-                UnityEngine.Debug.Log(tag + ": " + msg);
-            }
-            else
-            {
-                UnityEngine.Debug.LogError(tag + ": " + msg);
-            }
+            UnityEngine.Debug.LogWarning(tag + ": " + msg);
         }
     }
 }

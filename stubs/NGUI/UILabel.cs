@@ -1,53 +1,20 @@
 // Stands in for NGUI's UILabel. Each character is taken as one localScale.x wide (NGUI scales a
-// label by its font size) and each line as localScale.y high. Update() lays the text out in lines:
-// broken at '\n' and, when lineWidth is set, wrapped at spaces so no line is wider than lineWidth.
+// label by its font size) and each line as localScale.y high. The text is laid out in lines when its
+// size is asked: broken at '\n' and, when lineWidth is set, wrapped at spaces so no line is wider
+// than lineWidth.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
 
 public class UILabel : UIWidget
 {
-    private string m_Text = string.Empty;
-    private int m_LineWidth;
-    private List<string> m_Lines = new List<string>();
-    private bool m_Changed = true;
-    private float m_ProcessedScale;
+    public string text { get; set; } = string.Empty;
 
-    public string text
-    {
-        get { return m_Text; }
-        set
-        {
-            if (m_Text != value)
-            {
-                m_Text = value;
-                m_Changed = true;
-            }
-        }
-    }
+    public int lineWidth { get; set; }
 
-    public int lineWidth
-    {
-        get { return m_LineWidth; }
-        set
-        {
-            if (m_LineWidth != value)
-            {
-                m_LineWidth = value;
-                m_Changed = true;
-            }
-        }
-    }
-
+    // NGUI lays the text out here; this label does it in LocalSize.
     public void Update()
     {
-        float scale = Math.Abs(transform.localScale.x);
-        if (m_Changed || scale != m_ProcessedScale)
-        {
-            m_Changed = false;
-            m_ProcessedScale = scale;
-            m_Lines = Wrap(m_Text ?? string.Empty, m_LineWidth > 0 && scale > 0f ? (int)(m_LineWidth / scale) : 0);
-        }
     }
 
     private static List<string> Wrap(string text, int maxChars)
@@ -81,13 +48,14 @@ public class UILabel : UIWidget
     // Longest line in characters by the number of lines.
     internal override void LocalSize(out float width, out float height)
     {
-        Update();
+        float scale = Math.Abs(transform.localScale.x);
+        List<string> lines = Wrap(text ?? string.Empty, lineWidth > 0 && scale > 0f ? (int)(lineWidth / scale) : 0);
         int longest = 0;
-        foreach (string line in m_Lines)
+        foreach (string line in lines)
         {
             longest = Math.Max(longest, line.Length);
         }
         width = longest;
-        height = m_Lines.Count;
+        height = lines.Count;
     }
 }

@@ -1,6 +1,6 @@
 // Stands in for NGUI's UITweener: the base of the tweens. While enabled it moves from `from` to `to`
-// (or back, when played in reverse) over `duration` seconds of Time.deltaTime, eased by `method`
-// and then, when it has keys, by animationCurve; at the end it disables itself. As in NGUI, a tween
+// (or back, when played in reverse) over `duration` seconds of Time.deltaTime, eased by `method`;
+// at the end it disables itself. As in NGUI, a tween
 // plays as soon as it is enabled, and one added to an object starts enabled.
 using System;
 using UnityEngine;
@@ -62,10 +62,6 @@ public abstract class UITweener : MonoBehaviour
             case Method.EaseInOut:
                 value = factor - MathF.Sin(2f * MathF.PI * factor) / (2f * MathF.PI);
                 break;
-        }
-        if (animationCurve != null && animationCurve.length > 0)
-        {
-            value = animationCurve.Evaluate(value);
         }
         OnUpdate(value);
     }

@@ -1,5 +1,5 @@
 // Stands in for SimpleJSON's JSONNode: a parsed JSON value over System.Text.Json's JsonNode. Its
-// text is the value written back as JSON; a missing key or a JSON null reads as "null".
+// text is the value written back as JSON; a JSON null reads as "null".
 using System.Text.Json.Nodes;
 
 namespace SimpleJSON
@@ -11,16 +11,6 @@ namespace SimpleJSON
         internal JSONNode(JsonNode node)
         {
             m_Node = node;
-        }
-
-        public JSONNode this[string aKey]
-        {
-            get { return new JSONNode(m_Node[aKey]); }
-        }
-
-        public JSONNode this[int aIndex]
-        {
-            get { return new JSONNode(m_Node[aIndex]); }
         }
 
         public override string ToString()

@@ -19,11 +19,6 @@ namespace UnityEngine.Advertisements
             return s_Initialized;
         }
 
-        public static bool IsReady(string placementId)
-        {
-            return s_Initialized;
-        }
-
         public static PlacementState GetPlacementState(string placementId)
         {
             return s_Initialized ? PlacementState.Ready : PlacementState.NotAvailable;

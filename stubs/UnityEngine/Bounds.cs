@@ -11,32 +11,5 @@ namespace UnityEngine
             this.center = center;
             this.size = size;
         }
-
-        public Vector3 extents
-        {
-            get { return size * 0.5f; }
-            set { size = value * 2f; }
-        }
-
-        public Vector3 min
-        {
-            get { return center - extents; }
-        }
-
-        public Vector3 max
-        {
-            get { return center + extents; }
-        }
-
-        // Grows the box just enough to hold the point.
-        public void Encapsulate(Vector3 point)
-        {
-            Vector3 lo = min;
-            Vector3 hi = max;
-            lo = new Vector3(System.Math.Min(lo.x, point.x), System.Math.Min(lo.y, point.y), System.Math.Min(lo.z, point.z));
-            hi = new Vector3(System.Math.Max(hi.x, point.x), System.Math.Max(hi.y, point.y), System.Math.Max(hi.z, point.z));
-            center = (lo + hi) * 0.5f;
-            size = hi - lo;
-        }
     }
 }

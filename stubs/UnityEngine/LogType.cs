@@ -3,10 +3,6 @@ namespace UnityEngine
 {
     public enum LogType
     {
-        Error,
-        Assert,
-        Warning,
-        Log,
-        Exception
+        Warning
     }
 }

@@ -1,5 +1,5 @@
 // Stands in for UnityEngine.Object: the base of every engine object, with Unity's null rules
-// (a destroyed object compares equal to null and converts to false).
+// (a destroyed object compares equal to null).
 using System;
 
 namespace UnityEngine
@@ -29,11 +29,6 @@ namespace UnityEngine
         public static bool operator !=(Object x, Object y)
         {
             return !(x == y);
-        }
-
-        public static implicit operator bool(Object obj)
-        {
-            return obj != null;
         }
 
         public static Object Instantiate(Object original)

@@ -18,16 +18,6 @@ namespace UnityEngine
             m_Applied = new Color[width * height];
         }
 
-        public int width
-        {
-            get { return m_Width; }
-        }
-
-        public int height
-        {
-            get { return m_Height; }
-        }
-
         public void SetPixel(int x, int y, Color color)
         {
             x = ((x % m_Width) + m_Width) % m_Width;

@@ -87,16 +87,6 @@ namespace UnityEngine
             }
         }
 
-        public int childCount
-        {
-            get { return m_Children.Count; }
-        }
-
-        public Transform GetChild(int index)
-        {
-            return m_Children[index];
-        }
-
         // A descendant by a path of child names joined with '/', inactive ones included.
         public Transform Find(string name)
         {
