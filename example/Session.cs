@@ -198,9 +198,9 @@ public class Session
     public void Show(string path)
     {
         StringBuilder text = new StringBuilder();
-        if (path.Length == 0)
+        if (!path.Contains('/'))
         {
-            foreach (GameObject root in PlayerLoop.RootObjects.ToArray())
+            foreach (GameObject root in PlayerLoop.RootObjects.Where(go => path.Length == 0 || go.name == path).ToArray())
             {
                 Describe(root.transform, 0, text);
             }
