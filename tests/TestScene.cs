@@ -14,7 +14,7 @@ public class TestScene
 
     public TestScene(params string[] prefs)
     {
-        string file = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".txt");
+        string file = Path.Combine(AppContext.BaseDirectory, "prefs-" + Guid.NewGuid().ToString("N") + ".txt");
         File.WriteAllLines(file, prefs);
         Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", file);
         while (AVAndroidInterface.Dialogs.IsShowingDialog())
