@@ -219,11 +219,13 @@ public class JobTests
     }
 
     [Fact]
-    public void LeaderboardsOpenFromDeathScreen()
+    public void LeaderboardsAndAchievementsOpen()
     {
         TestScene scene = new TestScene();
         scene.Run("open MenuPlay", "send GamePlayer KillPlayer false", "wait 3", "tap MenuDeath/GameCenterButton");
+        NMenuManager.Manager.DisplayAchievementsMenu();
         Assert.Single(scene.Lines("GameServices.ShowLeaderboards"));
+        Assert.Single(scene.Lines("GameServices.ShowAchievements"));
     }
 
     [Fact]
