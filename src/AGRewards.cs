@@ -4,21 +4,13 @@ public static class AGRewards
     {
         PlayerData.Coins += amount;
         PlayerData.SaveAll();
-        UpdateCoinDisplay();
+        NMenuManager.Manager.UpdateMenuCoinDisplay();
     }
 
     public static void AwardGems(int amount)
     {
         PlayerData.Gems += amount;
         PlayerData.SaveAll();
-        UpdateCoinDisplay();
-    }
-
-    static void UpdateCoinDisplay()
-    {
-        if (NMenuManager.Manager != null)
-        {
-            NMenuManager.Manager.UpdateMenuCoinDisplay();
-        }
+        NMenuManager.Manager.UpdateMenuCoinDisplay();
     }
 }
