@@ -2,7 +2,6 @@ using System;
 
 public enum AVMsgBoxType
 {
-    OK,
     YES_NO
 }
 

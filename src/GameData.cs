@@ -68,7 +68,6 @@ public static class GameData
     public static int CoinsToSpend
     {
         get { return PlayerData.Coins; }
-        set { PlayerData.Coins = value; }
     }
 
     public static int BoostQuantity
@@ -86,37 +85,31 @@ public static class GameData
     public static int ResurrectionQuantity
     {
         get { return PlayerData.Resurrection; }
-        set { PlayerData.Resurrection = value; }
     }
 
     public static int TimeSlowlevel
     {
         get { return PlayerData.TimeSlow; }
-        set { PlayerData.TimeSlow = value; }
     }
 
     public static int SprintLevel
     {
         get { return PlayerData.Sprint; }
-        set { PlayerData.Sprint = value; }
     }
 
     public static int InvincibilityLevel
     {
         get { return PlayerData.Invincibility; }
-        set { PlayerData.Invincibility = value; }
     }
 
     public static int CoinMultiplierLevel
     {
         get { return PlayerData.CoinMultiplier; }
-        set { PlayerData.CoinMultiplier = value; }
     }
 
     public static int MagnetLevel
     {
         get { return PlayerData.Magnet; }
-        set { PlayerData.Magnet = value; }
     }
 
     public static int TripleValueLevel
@@ -127,13 +120,11 @@ public static class GameData
 
     public static float OptionSoundVolume
     {
-        get { return PlayerData.Sound; }
         set { PlayerData.Sound = value; }
     }
 
     public static float OptionMusicVolume
     {
-        get { return PlayerData.Music; }
         set { PlayerData.Music = value; }
     }
     #endregion

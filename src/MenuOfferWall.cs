@@ -108,6 +108,12 @@ public partial class MenuOfferWall : IMenu
 
 		m_VideoInterstitialSlot.OnGivenReward += () => AwardRandomVideoReward();
 
+		AdMobRewardVideoReceiver receiver = AdMobRewardVideInterface.GetRewardReciver();
+		receiver.onRewarded = RewardRecived;
+		receiver.onRewardedVideoAdLoaded = RewardAdLoaded;
+		receiver.onRewardedVideoAdOpened = RewardAdOpened;
+		receiver.onRewardedVideoAdFailedToLoad = RewardAdFailed;
+
 		videoAdSlot = CreateOfferButton("Watch A Video", "Get 1 gem!", "i-icon-reward-playvideo", false, OfferWallSlot.eRewardType.Random, 0, VideoRewardButtonOnClick, 9, null, true);
 		videoAdTile = videoAdSlot.transform.FindChild("TileIcon").gameObject;
 		videoAdLoading = videoAdSlot.transform.FindChild("TileLoadIcon").gameObject;

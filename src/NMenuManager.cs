@@ -45,6 +45,7 @@ public class NMenuManager : MonoBehaviour
             menu.Panel.SetActive(false);
         }
 
+        PlayerPrefs.SetInt("NumTimesOpenedApp", PlayerPrefs.GetInt("NumTimesOpenedApp", 0) + 1);
         GA.Init();
         AVAdwhirlManager.Instance.OnStart();
         SetUpPurchases();

@@ -152,7 +152,6 @@ public static class PlayerData
     public static int PermaResurrection
     {
         get { return GetIntSecure("PermaResurrection"); }
-        set { SetIntSecure("PermaResurrection", value); }
     }
     #endregion
 
@@ -186,7 +185,6 @@ public static class PlayerData
 
     public static bool ShowingNewDailyMissionTag
     {
-        get { return PlayerPrefs.GetInt("ShowingNewDailyMissionTag", 0) == 1; }
         set { PlayerPrefs.SetInt("ShowingNewDailyMissionTag", value ? 1 : 0); }
     }
 

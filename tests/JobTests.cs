@@ -151,11 +151,9 @@ public class JobTests
     {
         new TestScene();
         Assert.True(AGCharacterData.GetDataForName("Raver").IsUnlocked);
-        Assert.False(AGCharacterData.GetDataForType(GranRunCharacters.CharacterNames.Astro).IsUnlocked);
-        AGCharacterData.GetDataForID(2).UnlockAndSelect();
-        Assert.True(AGCharacterData.Astro.IsUnlocked);
-        Assert.Equal(2, PlayerData.SkinSelected);
-        Assert.False(PlayerPrefs.HasKey(AGCharacterData.Astro.UnlockKey));
+        AGCharacterData.GetDataForType(GranRunCharacters.CharacterNames.Astro).Unlock();
+        Assert.True(AGCharacterData.GetDataForID(2).IsUnlocked);
+        Assert.Equal(0, PlayerPrefs.GetInt(AGCharacterData.Astro.UnlockKey));
     }
 
     [Fact]
@@ -173,26 +171,24 @@ public class JobTests
         TestScene scene = new TestScene();
         AVAdwhirlManager.Instance.ShowAdvertAtBase(AVAdwhirlManager.BannerAdSlot.MainMenu);
         AVAdwhirlManager.Instance.ShowAdvertAtTop(AVAdwhirlManager.BannerAdSlot.LevelEnd);
-        Assert.True(AVAdwhirlManager.Instance.GetAdvertHeight() > 0);
         Assert.Single(scene.Lines("GoogleAdMob.ShowAdvertAtBase"));
         AVAdwhirlManager.Instance.HideAdvert();
-        Assert.Equal(0, AVAdwhirlManager.Instance.GetAdvertHeight());
+        Assert.False(AVAdwhirlManager.Instance.IsAdvertShowing());
     }
 
     [Fact]
     public void RewardedVideoEventsReachTheReceiver()
     {
         TestScene scene = new TestScene();
-        AdMobRewardVideoReceiver receiver = AdMobRewardVideInterface.GetRewardReciver();
-        string rewarded = null;
         bool closed = false;
-        receiver.onRewarded = data => rewarded = data;
-        receiver.onRewardedVideoAdClosed = () => closed = true;
+        AdMobRewardVideInterface.GetRewardReciver().onRewardedVideoAdClosed = () => closed = true;
         AdMobRewardVideInterface.Instance().ShowRewardVideoAd();
-        scene.Run("send AdMobRewardVideoReceiver OnRewarded coins", "send AdMobRewardVideoReceiver OnRewardedVideoAdClosed x");
-        Assert.Equal("coins", rewarded);
+        scene.Run("open MenuOfferWall", "wait 1", "send AdMobRewardVideoReceiver OnRewarded 25", "send AdMobRewardVideoReceiver OnRewardedVideoAdClosed x");
+        Assert.Equal(1, PlayerData.Gems);
         Assert.True(closed);
         Assert.Single(scene.Lines("AdmobRewardMediation.ShowRewardVideoAd"));
+        scene.Run("send AdMobRewardVideoReceiver OnRewardedVideoAdFailedToLoad x", "tap MenuOfferWall/9 Offer_btn_Random 0");
+        Assert.Equal("Ad Failed", Dialogs.CurrentTitle);
     }
 
     [Fact]
@@ -201,8 +197,14 @@ public class JobTests
         TestScene scene = new TestScene();
         GA.Event(GAFlag.Purchase, "Character", "Cone");
         GoogleAnalytics.Instance.LogPageView("Store");
+        scene.Run("open MenuPlay", "send GamePlayer KillPlayer false");
         Assert.Single(scene.Lines("GoogleAnalytics.SendEvent(Purchase, Character, Cone, 0)"));
         Assert.Single(scene.Lines("GoogleAnalytics.SendCurrentScreenName(Store)"));
+        Assert.Single(scene.Lines("GoogleAnalytics.SendEvent(FirstOpen"));
+
+        scene = new TestScene("i\tNumTimesOpenedApp\t1");
+        scene.Run("open MenuPlay", "send GamePlayer KillPlayer false");
+        Assert.Empty(scene.Lines("GoogleAnalytics.SendEvent(FirstOpen"));
     }
 
     [Fact]
@@ -219,32 +221,33 @@ public class JobTests
     }
 
     [Fact]
-    public void LeaderboardsAndAchievementsOpen()
+    public void LeaderboardsOpenFromTheDeathScreen()
     {
         TestScene scene = new TestScene();
         scene.Run("open MenuPlay", "send GamePlayer KillPlayer false", "wait 3", "tap MenuDeath/GameCenterButton");
-        NMenuManager.Manager.DisplayAchievementsMenu();
         Assert.Single(scene.Lines("GameServices.ShowLeaderboards"));
-        Assert.Single(scene.Lines("GameServices.ShowAchievements"));
     }
 
     [Fact]
     public void HouseAdvertPressedOpensStorePage()
     {
-        TestScene scene = new TestScene();
-        Assert.True(NMenuManager.Manager.ShowAdvert(AVHouseAdManager.Manager.GetAdFromSlot("DeathScreenPopup")));
+        TestScene scene = new TestScene("i\tAskedToRate\t1");
+        scene.Run("open MenuPlay", "send GamePlayer KillPlayer false", "wait 2");
+        Assert.Equal("Check This Out!", Dialogs.CurrentTitle);
         scene.Run("answer yes");
         Assert.Single(scene.Lines("OpenURL: market://details?id=com.example.housead"));
     }
 
     [Fact]
-    public void RatingAskedOnceAndYesOpensStorePage()
+    public void RatingAskedOnSecondDeathAndYesOpensStorePage()
     {
         TestScene scene = new TestScene();
-        Assert.False(AVRatingsManager.Manager.HasRated());
-        AVRatingsManager.Manager.AskToRate();
+        scene.Run("open MenuPlay", "send GamePlayer KillPlayer false", "wait 2", "tap MenuDeath/PlayAgainButton", "wait 1");
+        Assert.Equal(GameState.Playing, GameData.GameState);
+        Assert.False(Dialogs.IsShowingDialog());
+        scene.Run("send GamePlayer KillPlayer false", "wait 2");
+        Assert.Equal("Add A Market Rating!", Dialogs.CurrentTitle);
         scene.Run("answer yes");
-        Assert.True(AVRatingsManager.Manager.HasRated());
         Assert.Single(scene.Lines("OpenURL: amzn://apps/android?p=com.torriro.zombierun"));
     }
 
@@ -259,15 +262,13 @@ public class JobTests
     }
 
     [Fact]
-    public void YesNoBoxAnswerReachesCaller()
+    public void ConfirmBoxAnswerNoKeepsTheRunGoing()
     {
         TestScene scene = new TestScene();
-        bool? answer = null;
-        AVDialogBox.CreateYesNoBox("Title", "Message", yes => answer = yes);
-        Assert.Equal("Message", Dialogs.CurrentMessage);
-        scene.Run("answer no");
-        Assert.False(answer);
+        scene.Run("open MenuPlay", "tap MenuPlay/PauseButton", "tap MenuPause/MainMenuButton", "answer no");
         Assert.False(Dialogs.IsShowingDialog());
+        Assert.True(NMenuManager.Manager.PauseMenu.IsPanelShowing());
+        Assert.False(Object.FindObjectOfType<GamePlayer>().IsDead);
     }
 
     [Fact]

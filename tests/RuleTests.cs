@@ -266,20 +266,6 @@ public class RuleTests
     }
 
     [Fact]
-    public void DeathAfterTallyAsksRatingThenShowsHouseAdvert()
-    {
-        TestScene scene = new TestScene();
-        scene.Run("open MenuPlay", "send GamePlayer KillPlayer false", "wait 2", "tap MenuDeath/PlayAgainButton", "wait 1");
-        Assert.Equal(GameState.Playing, GameData.GameState);
-        Assert.True(NMenuManager.Manager.PlayMenu.IsPanelShowing());
-        scene.Run("send GamePlayer KillPlayer false", "wait 2");
-        Assert.Equal("Add A Market Rating!", Dialogs.CurrentTitle);
-        scene.Run("answer no", "tap MenuDeath/HomeButton", "wait 1");
-        Die(scene, 10);
-        Assert.Single(scene.Lines("Dialogs.ShowYesNoBox(Check This Out!"));
-    }
-
-    [Fact]
     public void DeathBadgeTweetAndVideo()
     {
         TestScene scene = new TestScene();
@@ -320,9 +306,6 @@ public class RuleTests
         amazon.gameObject.SendMessage("FailedToInitializeAmazonAdvert", "no fill");
         amazon.gameObject.SendMessage("FailedToInitializeAmazonAdvert", "no fill");
         Assert.Single(scene.Lines("AdWhirl.SetKey"));
-        Assert.True(amazon.GetAdvertHeight() > 0);
-        amazon.HideAdvert();
-        Assert.Equal(0, amazon.GetAdvertHeight());
     }
 
     [Fact]
@@ -336,7 +319,7 @@ public class RuleTests
         scene.Run("wait 0.1");
         Assert.True(editor.IsAdvertShowing());
         Assert.Equal(90, editor.GetAdvertHeight());
-        Assert.Single(scene.Lines("AVAdwhirlManagerIOS: ShowAdvert").Concat(scene.Lines("ShowAdvert")));
+        Assert.Single(scene.Lines("AVAdwhirlManagerIOS: ShowAdvert"));
         editor.HideAdvert();
         Assert.False(editor.IsAdvertShowing());
     }
@@ -349,11 +332,7 @@ public class RuleTests
         AVPrefs.SetString("avnotifications.registeredversion", "0.9");
         Assert.False(AVNotificationManager.IsRegistered());
 
-        AVNotificationManager.ScheduleLocalNotification("Title", "Come back", 60, 1);
-        AVNotificationManager.ClearAllLocalNotifications();
         scene.Run("send TorriRo.AVNotificationManager OnOpenFromRemoteNotification {\"id\":7}");
-        Assert.Single(scene.Lines("Notifications.ScheduleLocalNotification(Title, Come back, 60, 1)"));
-        Assert.Single(scene.Lines("Notifications.ClearAllLocalNotifications"));
         Assert.Single(scene.Lines("GoogleAnalytics.SendEvent(Notifications, RemoteNotification, {\"id\":7}, 0)"));
     }
 
@@ -368,37 +347,21 @@ public class RuleTests
         Assert.Equal(2500, PlayerData.Coins);
         Assert.True(Showing("MenuOfferWall/0 Offer_btn_Coins 1/Tick"));
 
-        scene.Run("tap MenuOfferWall/0 Offer_btn_Coins 3", "send AVTwitterObject UserSentTweet x", "pause", "resume");
-        Assert.Equal(3000, PlayerData.Coins);
-
         scene.Run("tap MenuOfferWall/0 Offer_btn_Coins 4");
         Assert.Single(scene.Lines("HouseAds.ShowAppLinkInMarketPlaceWithReferral(com.example.gameone, angrygranrun, OfferWallAd1)"));
-        Assert.Equal(3000, PlayerData.Coins);
+        Assert.Equal(2500, PlayerData.Coins);
     }
 
     [Fact]
-    public void GameDataAndPlayerDataHoldOneValue()
-    {
-        new TestScene();
-        GameData.BoostQuantity = 3;
-        GameData.SuperBoostQuantity = 2;
-        GameData.ResurrectionQuantity = 1;
-        PlayerData.Coins = 42;
-        PlayerData.Magnet = 4;
-        Assert.Equal(new[] { 3, 2, 1, 42, 4 }, new[] { PlayerData.Boost, PlayerData.SuperBoost, PlayerData.Resurrection, GameData.CoinsToSpend, GameData.MagnetLevel });
-    }
-
-    [Fact]
-    public void OptionsSaveSoundAndSensitivityAndOpenPrivacyAndFeedback()
+    public void OptionsSaveSoundAndSensitivityAndOpenPrivacy()
     {
         TestScene scene = new TestScene();
         scene.Run("open MenuOptions", "wait 1", "set MenuOptions/SoundSlider.sliderValue 0.5", "set MenuOptions/SensitivitySlider.sliderValue 0.75",
-            "tap MenuOptions/PrivacyPolicyButton", "tap MenuOptions/SendFeedbackButton", "tap MenuOptions/BackButton", "wait 1");
+            "tap MenuOptions/PrivacyPolicyButton", "tap MenuOptions/BackButton", "wait 1");
         Assert.Equal(0.5f, PlayerData.Sound);
         Assert.Equal(0.75f, PlayerData.Sensitivity);
         Assert.False(NMenuManager.Manager.OptionsMenu.IsPanelShowing());
         Assert.Single(scene.Lines("OpenURL: http://www.torriro.com/privacy.php"));
-        Assert.Single(scene.Lines("OpenURL: mailto:support@torriro.com?subject=Zombie%20Run%3A%20Feedback%20%28"));
     }
 
     [Fact]

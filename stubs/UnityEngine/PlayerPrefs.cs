@@ -44,11 +44,6 @@ namespace UnityEngine
             Set(key, value);
         }
 
-        public static bool HasKey(string key)
-        {
-            return Get(key) != null;
-        }
-
         public static void Save()
         {
             Load(false);
