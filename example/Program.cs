@@ -15,7 +15,7 @@ public static class Program
             {
                 session.Run(line);
             }
-            catch (ArgumentException e)
+            catch (Exception e)
             {
                 Console.Error.WriteLine("error: " + e.Message);
             }

@@ -1,9 +1,11 @@
 /*
  * The scene a Unity build of this game loads: the managers, camera, player, street and every menu with its
  * widgets, public widget fields given a child object named after the field. Art is a blank placeholder: an
- * empty GameObject with the children that the code looks up. Registers what Resources.Load is asked for.
+ * empty GameObject with the children that the code looks up. Registers what Resources.Load is asked for
+ * and the street cell prefab.
  */
 using System;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 
@@ -11,6 +13,16 @@ public static class Scene
 {
     private static readonly string[] Costumes = { "Raver", "Cone", "Astro", "Rapper", "Mafia", "Hero" };
     private static readonly Assembly GameAssembly = typeof(NMenuManager).Assembly;
+
+    // Widgets that the code hides by hiding a parent: menu, parent, its children.
+    private static readonly string[][] Nested =
+    {
+        new[] { "MenuCostume", "BuyButtonSprite", "BuyButtonHandler" },
+        new[] { "MenuCostume", "MoneyParent", "CoinLabel" },
+        new[] { "MenuDailyTask", "ReturnTomorrowParentObject",
+            "ReturnTomorrowRewardSprite", "ReturnTomorrowAmountLabel", "ReturnTomorrowIconSprite" },
+        new[] { "MenuDeath", "StoreItemsAvailableParent", "StoreItemsAvailableLabel" },
+    };
 
     public static void Build()
     {
@@ -120,6 +132,17 @@ public static class Scene
         game.PrefabPoolLargeBuildings = new GameObject[0];
         game.MainCamera = mainCamera;
         street.SetActive(true);
+
+        Prefab("Prefabs/Cell", cell =>
+        {
+            cell.AddComponent<CarSceneryObjectManager>().CarMeshPrefab = Prefab("Prefabs/Car", null);
+            cell.AddComponent<CellCollisionManager>().CollisionAreas = new[]
+            {
+                new CellCollisionArea { LengthStart = 0.2f, LengthEnd = 0.5f, LeanStart = -0.1f, LeanEnd = 0.1f, Jumpable = true },
+                new CellCollisionArea { LengthStart = -1f, LengthEnd = 2f, LeanStart = 1f, LeanEnd = -1f },
+            };
+            Child(cell, "Scenery").AddComponent<CellSceneryObject>().SpawnChance = 50;
+        });
     }
 
     private static GameObject Inactive(string name)
@@ -175,6 +198,13 @@ public static class Scene
         }
         setUp?.Invoke(menu);
         Fill(menu, menu.Panel);
+        foreach (string[] nest in Nested.Where(n => n[0] == root.name))
+        {
+            foreach (string child in nest.Skip(2))
+            {
+                menu.Panel.transform.Find(child).parent = menu.Panel.transform.Find(nest[1]);
+            }
+        }
         root.SetActive(true);
         return menu;
     }

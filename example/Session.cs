@@ -1,6 +1,7 @@
 /*
  * The Unity player's part: builds the scene, steps the engine stand-in's loop at 30 frames a second and
- * carries out the session commands (open, tap, swipe, key, wait, answer, send, pause, resume, set, show).
+ * carries out the session commands (open, tap, swipe, key, wait, answer, send, pause, resume, set, show,
+ * cell).
  */
 using System;
 using System.Globalization;
@@ -15,7 +16,10 @@ using Object = UnityEngine.Object;
 public class Session
 {
     public const float FrameTime = 1f / 30f;
+    // A cell's cars cross it from -3 to 3, and its collision areas span as much.
+    private const float CellLength = 6f;
 
+    private static GameObject m_Cell;
     private readonly TextWriter m_Output;
 
     public Session(TextWriter output)
@@ -31,6 +35,11 @@ public class Session
         for (int i = 0; i < frames; i++)
         {
             PlayerLoop.Step(FrameTime);
+            if (m_Cell != null)
+            {
+                // The level code, which this code does not hold, moves the cell's cars every frame.
+                m_Cell.GetComponent<CarSceneryObjectManager>().OnUpdate();
+            }
         }
     }
 
@@ -52,7 +61,7 @@ public class Session
         {
             case "open": Open(words[1]); break;
             case "tap": Tap(rest); break;
-            case "swipe": Swipe(words[1]); break;
+            case "swipe": Swipe(words[1], words.Length > 2 ? float.Parse(words[2], CultureInfo.InvariantCulture) : 40); break;
             case "key": Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1])); break;
             case "wait": Step((int)Math.Round(float.Parse(words[1], CultureInfo.InvariantCulture) / FrameTime) - 1); break;
             case "answer": Dialogs.Answer(words[1] == "yes"); break;
@@ -61,6 +70,7 @@ public class Session
             case "resume": PlayerLoop.SendApplicationPause(false); break;
             case "set": Set(words[1], words[2]); break;
             case "show": Show(rest); break;
+            case "cell": Cell(words); break;
             default: throw new ArgumentException("unknown command: " + words[0]);
         }
         Step(1);
@@ -128,17 +138,17 @@ public class Session
         target.SendMessage("OnClick");
     }
 
-    private static void Swipe(string direction)
+    private static void Swipe(string direction, float pixels)
     {
-        Vector2 step = direction == "left" ? new Vector2(-40, 0) : direction == "right" ? new Vector2(40, 0)
-            : direction == "up" ? new Vector2(0, 40) : new Vector2(0, -40);
+        Vector2 step = direction == "left" ? new Vector2(-pixels, 0) : direction == "right" ? new Vector2(pixels, 0)
+            : direction == "up" ? new Vector2(0, pixels) : new Vector2(0, -pixels);
         Vector2 position = new Vector2(Screen.width / 2f, Screen.height / 2f);
         Input.SetTouches(new Touch { fingerId = 0, position = position, phase = TouchPhase.Began, tapCount = 1 });
         Step(1);
         for (int i = 0; i < 4; i++)
         {
             position += step;
-            Input.SetTouches(new Touch { fingerId = 0, position = position, deltaPosition = step, phase = TouchPhase.Moved, tapCount = 1 });
+            Input.SetTouches(new Touch { fingerId = 0, position = position, phase = TouchPhase.Moved, tapCount = 1 });
             Step(1);
         }
         Input.SetTouches(new Touch { fingerId = 0, position = position, phase = TouchPhase.Ended, tapCount = 1 });
@@ -162,14 +172,42 @@ public class Session
         UnityPlayer.UnitySendMessage(words[1], words[2], argument);
     }
 
-    private static void Set(string target, string value)
+    // The level code, which this code does not hold, puts the player in the next cell along the street.
+    private static void Cell(string[] words)
+    {
+        enCellDir direction = (enCellDir)Enum.Parse(typeof(enCellDir), words[1]);
+        Vector3 step = direction == enCellDir.North ? new Vector3(0, 0, CellLength)
+            : direction == enCellDir.South ? new Vector3(0, 0, -CellLength)
+            : direction == enCellDir.East ? new Vector3(CellLength, 0, 0) : new Vector3(-CellLength, 0, 0);
+        stCell cell = new stCell
+        {
+            CellDirection = direction,
+            CellPosition = (GameData.PlayerCurrentCell != null ? GameData.PlayerCurrentCell.CellPosition : Vector3.zero) + step,
+            CellType = words.Length > 2 ? (enCellType)Enum.Parse(typeof(enCellType), words[2]) : enCellType.Normal,
+        };
+        Object.Destroy(m_Cell);
+        m_Cell = (GameObject)Object.Instantiate(Resources.Load("Prefabs/Cell"));
+        m_Cell.transform.position = cell.CellPosition;
+        GameData.PlayerCurrentCell = cell;
+        m_Cell.GetComponent<CarSceneryObjectManager>().OnConstruct(words.Length > 3 ? int.Parse(words[3]) : 0, cell);
+    }
+
+    // The object holding the member that target names (null for a static member): Class.member, path.member
+    // (a widget's), or owner.member.index.member for an element of an array member.
+    private static object Owner(string target, out MemberInfo info)
     {
         int dot = target.LastIndexOf('.');
         string owner = target.Substring(0, dot);
         string member = target.Substring(dot + 1);
+        int ownerDot = owner.LastIndexOf('.');
         object instance = null;
         Type type;
-        if (owner.Contains('/'))
+        if (int.TryParse(owner.Substring(ownerDot + 1), out int index))
+        {
+            instance = ((Array)Value(owner.Substring(0, ownerDot))).GetValue(index);
+            type = instance.GetType();
+        }
+        else if (owner.Contains('/'))
         {
             instance = Find(owner).GetComponents<Component>().First(c => c.GetType().GetMember(member).Length > 0);
             type = instance.GetType();
@@ -182,7 +220,19 @@ public class Session
                 instance = Object.FindObjectOfType(type);
             }
         }
-        MemberInfo info = type.GetMember(member)[0];
+        info = type.GetMember(member)[0];
+        return instance;
+    }
+
+    private static object Value(string target)
+    {
+        object instance = Owner(target, out MemberInfo info);
+        return info is FieldInfo field ? field.GetValue(instance) : ((PropertyInfo)info).GetValue(instance);
+    }
+
+    private static void Set(string target, string value)
+    {
+        object instance = Owner(target, out MemberInfo info);
         Type valueType = info is FieldInfo field ? field.FieldType : ((PropertyInfo)info).PropertyType;
         object converted = valueType.IsEnum ? Enum.Parse(valueType, value) : Convert.ChangeType(value, valueType, CultureInfo.InvariantCulture);
         if (info is FieldInfo f)
@@ -197,6 +247,11 @@ public class Session
 
     public void Show(string path)
     {
+        if (path.Contains('.'))
+        {
+            m_Output.WriteLine(path + " " + Convert.ToString(Value(path), CultureInfo.InvariantCulture));
+            return;
+        }
         StringBuilder text = new StringBuilder();
         if (!path.Contains('/'))
         {

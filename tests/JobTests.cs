@@ -274,32 +274,19 @@ public class JobTests
     [Fact]
     public void CarsCrossTheCellWrapAndAreRecycled()
     {
-        TestScene scene = new TestScene();
-        GameObject car = new GameObject("Car");
-        car.SetActive(false);
-        Resources.Register("Cars/Car", car);
-        car.SetActive(true);
-        CarSceneryObjectManager cars = new GameObject("Cars").AddComponent<CarSceneryObjectManager>();
-        cars.CarMeshPrefab = car;
-        cars.OnConstruct(2, new stCell { CellDirection = enCellDir.East, CellPosition = new Vector3(10, 0, 20) });
+        TestScene scene = new TestScene().Run("cell East ChavBash 2");
         GameObject[] meshes = PlayerLoop.RootObjects.Where(go => go.name == "Car(Clone)").ToArray();
-        Assert.Equal(new[] { 17f, 20f }, meshes.Select(m => (float)Math.Round(m.transform.position.z)).OrderBy(z => z));
-        Object.Destroy(cars.gameObject);
+        Assert.Equal(new[] { -3f, 0f }, meshes.Select(m => (float)Math.Round(m.transform.position.z)).OrderBy(z => z));
+        scene.Run("cell North");
         Assert.All(meshes, m => Assert.False(m.activeSelf));
     }
 
     [Fact]
     public void EditorHelpersClampTheirValues()
     {
-        TestScene scene = new TestScene();
-        CellCollisionManager collisions = new GameObject("Cell").AddComponent<CellCollisionManager>();
-        collisions.CollisionAreas = new[] { new CellCollisionArea { LengthStart = -1f, LengthEnd = 2f, LeanStart = 1f, LeanEnd = -1f } };
-        collisions.OnDrawGizmos();
-        CellCollisionArea area = collisions.CollisionAreas[0];
+        new TestScene().Run("cell East", "send Cell(Clone) OnDrawGizmos", "set CellSceneryObject.SpawnChance 150");
+        CellCollisionArea area = TestScene.Find<CellCollisionManager>("Cell(Clone)").CollisionAreas[1];
         Assert.Equal(new[] { 0f, 1f, 0.27f, -0.27f }, new[] { area.LengthStart, area.LengthEnd, area.LeanStart, area.LeanEnd });
-        CellSceneryObject scenery = new GameObject("Scenery").AddComponent<CellSceneryObject>();
-        scenery.SpawnChance = 150;
-        scene.Run("wait 0.1");
-        Assert.Equal(100, scenery.SpawnChance);
+        Assert.Equal(100, TestScene.Find<CellSceneryObject>("Cell(Clone)/Scenery").SpawnChance);
     }
 }

@@ -1,15 +1,17 @@
 // Stands in for the Android plugin's app utilities.
+using System;
 using UnityEngine;
 
 namespace AVAndroidInterface
 {
     public static class AppUtility
     {
-        // No other app is installed on this stand-in device, so the answer is always false.
+        // The installed apps are those that the environment variable INSTALLED_APPS names, split by commas.
         public static bool CheckIfAppInstalled(string packageName)
         {
-            Debug.Log("AppUtility.CheckIfAppInstalled(" + packageName + ") = false");
-            return false;
+            bool installed = Array.IndexOf((Environment.GetEnvironmentVariable("INSTALLED_APPS") ?? "").Split(','), packageName) >= 0;
+            Debug.Log("AppUtility.CheckIfAppInstalled(" + packageName + ") = " + (installed ? "true" : "false"));
+            return installed;
         }
     }
 }

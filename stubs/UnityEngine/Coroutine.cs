@@ -1,5 +1,6 @@
 // Stands in for UnityEngine.Coroutine: a running routine of a MonoBehaviour, which another coroutine
 // can yield to wait for its end.
+using System;
 using System.Collections;
 
 namespace UnityEngine
@@ -37,9 +38,19 @@ namespace UnityEngine
             m_AtEndOfFrame = false;
             m_WaitingOn = null;
             m_ResumeTime = float.MinValue;
-            if (!m_Routine.MoveNext())
+            try
             {
-                Finish();
+                if (!m_Routine.MoveNext())
+                {
+                    Finish();
+                    return;
+                }
+            }
+            catch (Exception e)
+            {
+                // As in the player, the exception is logged and ends this coroutine.
+                Debug.LogError(e.GetType().Name + ": " + e.Message);
+                Stop();
                 return;
             }
             m_YieldFrame = PlayerLoop.s_Frame;

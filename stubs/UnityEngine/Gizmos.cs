@@ -1,4 +1,7 @@
-// Stands in for UnityEngine.Gizmos: editor-only debug drawing, which shows nothing here.
+// Stands in for UnityEngine.Gizmos: editor-only debug drawing, each line and sphere written to standard
+// error.
+using System.Globalization;
+
 namespace UnityEngine
 {
     public static class Gizmos
@@ -7,10 +10,17 @@ namespace UnityEngine
 
         public static void DrawLine(Vector3 from, Vector3 to)
         {
+            Debug.Log("Gizmos.DrawLine(" + Text(from) + ", " + Text(to) + ")");
         }
 
         public static void DrawWireSphere(Vector3 center, float radius)
         {
+            Debug.Log("Gizmos.DrawWireSphere(" + Text(center) + ", " + radius.ToString(CultureInfo.InvariantCulture) + ")");
+        }
+
+        private static string Text(Vector3 v)
+        {
+            return string.Format(CultureInfo.InvariantCulture, "({0:0.##}, {1:0.##}, {2:0.##})", v.x, v.y, v.z);
         }
     }
 }

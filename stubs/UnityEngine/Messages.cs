@@ -64,7 +64,15 @@ namespace UnityEngine
                 return;
             }
             object[] args = method.GetParameters().Length == 1 ? new[] { value } : null;
-            method.Invoke(target, BindingFlags.DoNotWrapExceptions, null, args, null);
+            try
+            {
+                method.Invoke(target, BindingFlags.DoNotWrapExceptions, null, args, null);
+            }
+            catch (Exception e)
+            {
+                // As in the player, a script's exception is logged and the frame goes on.
+                Debug.LogError(e.GetType().Name + ": " + e.Message);
+            }
         }
     }
 }
