@@ -26,6 +26,7 @@ public class AVAdwhirlManagerAmazon : AVAdwhirlManager
 
 			if( m_ShowingAdvert == true )
 			{
+				m_ShowingAdvert = false;
 				ShowAdvertAtBase( BannerAdSlot.MainMenu );
 			}
 		}

@@ -41,7 +41,7 @@ public class AVAdwhirlManagerAndroid : AVAdwhirlManager
 	{
 		if( IsAdvertShowing() == false )
 		{
-			AVAndroidInterface.GoogleAdMob.ShowAdvertAtBase( GetKeyForSlot( slot ) );
+			AVAndroidInterface.GoogleAdMob.ShowAdvertAtTop( GetKeyForSlot( slot ) );
 			m_ShowingAdvert = true;
 		}
 	}

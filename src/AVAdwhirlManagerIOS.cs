@@ -30,6 +30,7 @@ public class AVAdwhirlManagerIOS : AVAdwhirlManager
 		if( m_ShowingAdvert == false )
 		{
 			_ShowAdvert();
+			m_ShowingAdvert = true;
 		}
 	}
 
@@ -38,6 +39,7 @@ public class AVAdwhirlManagerIOS : AVAdwhirlManager
 		if( m_ShowingAdvert == false )
 		{
 			_ShowAdvert();
+			m_ShowingAdvert = true;
 		}
 	}
 
@@ -46,6 +48,7 @@ public class AVAdwhirlManagerIOS : AVAdwhirlManager
 		if( m_ShowingAdvert == true )
 		{
 			_HideAdvert();
+			m_ShowingAdvert = false;
 		}
 	}
 	

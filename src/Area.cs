@@ -31,7 +31,8 @@ public class CellCollisionManager : MonoBehaviour
 				err = RotateAroundPoint(err, transform.position, transform.rotation);
 				Vector3 ner = new Vector3(-area.LeanEnd, 0.6f, Mathf.Lerp(farZ, nearZ, area.LengthEnd)) + transform.position;
 				ner = RotateAroundPoint(ner, transform.position, transform.rotation);
-				area.color = new Color(Random.Range(0f, 1f), Random.Range(0f, 1f), Random.Range(0f, 1f));
+				if(area.color.a == 0f)
+					area.color = new Color(Random.Range(0f, 1f), Random.Range(0f, 1f), Random.Range(0f, 1f));
 				Gizmos.color = area.color;
 				
 				Gizmos.DrawLine(new Vector3(err.x, err.y, err.z), new Vector3(err.x, err.y, ner.z));

@@ -519,6 +519,7 @@ public class MenuCostume : IMenu
         {
             if (dataToDisplay.IsSpecial)
             {
+                SetCostumeAsLockedSpecial(string.Empty);
             }
             else if (Characters.IsPromoCostume())
             {
@@ -606,7 +607,7 @@ public class MenuCostume : IMenu
                 data.UnlockedSprite.spriteName = "char-bought-tick";
             }
             NGUITools.SetActive(data.UnlockedSprite.gameObject, false);
-            NGUITools.SetActive(data.UnlockedSprite.gameObject, false);
+            NGUITools.SetActive(data.UnlockedSprite.gameObject, true);
         }
         else
         {
@@ -682,23 +683,43 @@ public class MenuCostume : IMenu
         }
         if (left)
         {
-            skinA.transform.localScale = new Vector3(0.01f, 0.01f, 0.01f);
-            NGUITools.SetActive(skinA, false);
-            skinB.transform.localScale = new Vector3(CharacterSelectSmallSize, CharacterSelectSmallSize, CharacterSelectSmallSize*0.1f);
-            skinB.transform.localPosition = new Vector3(-CharacterSelectDistance, CharacterSelectHeight, 1);
-            skinC.transform.localScale = new Vector3(CharacterSelectLargeSize, CharacterSelectLargeSize, CharacterSelectLargeSize*0.1f);
-            skinC.transform.localPosition = new Vector3(0, CharacterSelectHeight, -100);
-            skinD.transform.localScale = new Vector3(0.35f, 0.35f, 0.035f);
+            if (skinA != null)
+            {
+                skinA.transform.localScale = new Vector3(0.01f, 0.01f, 0.01f);
+                NGUITools.SetActive(skinA, false);
+            }
+            if (skinB != null)
+            {
+                skinB.transform.localScale = new Vector3(CharacterSelectSmallSize, CharacterSelectSmallSize, CharacterSelectSmallSize*0.1f);
+                skinB.transform.localPosition = new Vector3(-CharacterSelectDistance, CharacterSelectHeight, 1);
+            }
+            if (skinC != null)
+            {
+                skinC.transform.localScale = new Vector3(CharacterSelectLargeSize, CharacterSelectLargeSize, CharacterSelectLargeSize*0.1f);
+                skinC.transform.localPosition = new Vector3(0, CharacterSelectHeight, -100);
+            }
+            if (skinD != null)
+                skinD.transform.localScale = new Vector3(0.35f, 0.35f, 0.035f);
         }
         else
         {
-            skinA.transform.localScale = new Vector3(CharacterSelectLargeSize, CharacterSelectLargeSize, CharacterSelectLargeSize * 0.1f);
-            skinA.transform.localPosition = new Vector3(0, CharacterSelectHeight, -100);
-            skinB.transform.localScale = new Vector3(CharacterSelectSmallSize, CharacterSelectSmallSize, CharacterSelectSmallSize * 0.1f);
-            skinB.transform.localPosition = new Vector3(CharacterSelectDistance, CharacterSelectHeight, 1);
-            skinC.transform.localScale = new Vector3(0.01f, 0.01f, 0.01f);
-            NGUITools.SetActive(skinC, false);
-            skinD.transform.localScale = new Vector3(CharacterSelectSmallSize, CharacterSelectSmallSize, CharacterSelectSmallSize*0.1f);
+            if (skinA != null)
+            {
+                skinA.transform.localScale = new Vector3(CharacterSelectLargeSize, CharacterSelectLargeSize, CharacterSelectLargeSize * 0.1f);
+                skinA.transform.localPosition = new Vector3(0, CharacterSelectHeight, -100);
+            }
+            if (skinB != null)
+            {
+                skinB.transform.localScale = new Vector3(CharacterSelectSmallSize, CharacterSelectSmallSize, CharacterSelectSmallSize * 0.1f);
+                skinB.transform.localPosition = new Vector3(CharacterSelectDistance, CharacterSelectHeight, 1);
+            }
+            if (skinC != null)
+            {
+                skinC.transform.localScale = new Vector3(0.01f, 0.01f, 0.01f);
+                NGUITools.SetActive(skinC, false);
+            }
+            if (skinD != null)
+                skinD.transform.localScale = new Vector3(CharacterSelectSmallSize, CharacterSelectSmallSize, CharacterSelectSmallSize*0.1f);
         }
         moving--;
     }

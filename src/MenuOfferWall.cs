@@ -611,9 +611,9 @@ public partial class MenuOfferWall : IMenu
 
 	void UpdateVideoRewardButton() {
 		if (ShouldGetVideoGemReward()) {
-			videoAdSlot.SetButtonInfo("Watch A Video", "Get 1 gem!", "i-icon-reward-playvideo", OfferWallSlot.eRewardType.Gems, 1);
+			videoAdSlot.SetButtonInfo("Watch A Video", "Get 1 gem!", "i-icon-reward-playvideo", OfferWallSlot.eRewardType.Random, 1);
 		} else {
-			videoAdSlot.SetButtonInfo("Watch A Video", "Get 100 coins!", "i-icon-reward-playvideo", OfferWallSlot.eRewardType.Coins, 100);
+			videoAdSlot.SetButtonInfo("Watch A Video", "Get 100 coins!", "i-icon-reward-playvideo", OfferWallSlot.eRewardType.Random, 100);
 		}
 	}
 }

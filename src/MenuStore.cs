@@ -332,7 +332,6 @@ public class MenuStore : IMenu
             AVMsgBox.Show("Free Coins?", "Watch a video to get a FREE prize", AVMsgBoxType.YES_NO, response => {
                 if (response == AVMsgBoxResponse.YES)
                 {
-                    AdMobRewardVideInterface.Instance().ShowRewardVideoAd();
                     FreeCoinsButtonOnClick(null, null);
                 }
             });

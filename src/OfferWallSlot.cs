@@ -9,7 +9,6 @@ public class OfferWallSlot : MonoBehaviour
         Random
     }
 
-    // Set on the tile's prefab: a video tile stays Random whatever reward its text shows.
     public eRewardType RewardType;
 
     private int m_RewardAmount;
@@ -26,6 +25,7 @@ public class OfferWallSlot : MonoBehaviour
 
     public void SetButtonInfo(string title, string info, string iconSpriteName, eRewardType rewardType, int reward, Texture2D iconTexture)
     {
+        RewardType = rewardType;
         m_RewardAmount = reward;
 
         transform.FindChild("TitleLabel").GetComponent<UILabel>().text = title;

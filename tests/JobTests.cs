@@ -174,6 +174,8 @@ public class JobTests
         Assert.Single(scene.Lines("GoogleAdMob.ShowAdvertAtBase"));
         AVAdwhirlManager.Instance.HideAdvert();
         Assert.False(AVAdwhirlManager.Instance.IsAdvertShowing());
+        AVAdwhirlManager.Instance.ShowAdvertAtTop(AVAdwhirlManager.BannerAdSlot.LevelEnd);
+        Assert.Single(scene.Lines("GoogleAdMob.ShowAdvertAtTop"));
     }
 
     [Fact]

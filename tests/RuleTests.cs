@@ -93,6 +93,7 @@ public class RuleTests
         Assert.Equal("Free Coins?", Dialogs.CurrentTitle);
         scene.Run("answer yes");
         Assert.Equal(1, PlayerData.Gems);
+        Assert.Empty(scene.Lines("AdmobRewardMediation.ShowRewardVideoAd"));
 
         PlayerPrefs.SetInt("somegreatkey", 1);
         GameConstants.hasCompletedMeters = true;
@@ -306,6 +307,7 @@ public class RuleTests
         amazon.gameObject.SendMessage("FailedToInitializeAmazonAdvert", "no fill");
         amazon.gameObject.SendMessage("FailedToInitializeAmazonAdvert", "no fill");
         Assert.Single(scene.Lines("AdWhirl.SetKey"));
+        Assert.Equal(2, scene.Lines("AdWhirl.LoadNewAdvert").Length);
     }
 
     [Fact]

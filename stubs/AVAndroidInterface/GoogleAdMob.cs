@@ -17,6 +17,12 @@ namespace AVAndroidInterface
             s_Showing = true;
         }
 
+        public static void ShowAdvertAtTop(string adUnitId)
+        {
+            Debug.Log("GoogleAdMob.ShowAdvertAtTop(" + adUnitId + ")");
+            s_Showing = true;
+        }
+
         public static void HideCurrentAdvert()
         {
             Debug.Log("GoogleAdMob.HideCurrentAdvert()");
