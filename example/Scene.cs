@@ -11,8 +11,8 @@ using UnityEngine;
 
 public static class Scene
 {
-    private static readonly string[] Costumes = { "Raver", "Cone", "Astro", "Rapper", "Mafia", "Hero" };
-    private static readonly Assembly GameAssembly = typeof(NMenuManager).Assembly;
+    private static readonly string[] Costumes = Enum.GetNames(typeof(GranRunCharacters.CharacterNames));
+    internal static readonly Assembly GameAssembly = typeof(NMenuManager).Assembly;
 
     // Widgets that the code hides by hiding a parent: menu, parent, its children.
     private static readonly string[][] Nested =
@@ -41,14 +41,7 @@ public static class Scene
         camera.SetActive(true);
 
         GameObject audio = Inactive("AudioManager");
-        AudioManager audioManager = audio.AddComponent<AudioManager>();
-        audioManager.SoundEffectSource = Child(audio, "SoundEffects").AddComponent<AudioSource>();
-        audioManager.AmbientSource = Child(audio, "Ambient").AddComponent<AudioSource>();
-        audioManager.CoinCountSource = Child(audio, "CoinCount").AddComponent<AudioSource>();
-        foreach (string clip in new[] { "MenuForward", "MenuBack", "ShopUpgrade", "AmbientStreet", "CoinCount", "MenuBongoTry" })
-        {
-            typeof(AudioManager).GetField(clip).SetValue(audioManager, new AudioClip());
-        }
+        Fill(audio.AddComponent<AudioManager>(), audio);
         audio.SetActive(true);
 
         new GameObject("UIRoot").AddComponent<UIRoot>();
@@ -128,8 +121,6 @@ public static class Scene
         AGR2GameManager game = street.AddComponent<AGR2GameManager>();
         game.PrefabGran = Prefab("Prefabs/Gran", null);
         game.PrefabStreetGround = Prefab("Prefabs/StreetGround", null);
-        game.PrefabPoolSmallBuildings = new GameObject[0];
-        game.PrefabPoolLargeBuildings = new GameObject[0];
         game.MainCamera = mainCamera;
         street.SetActive(true);
 
@@ -189,13 +180,6 @@ public static class Scene
         GameObject root = Inactive(typeof(T).Name);
         T menu = root.AddComponent<T>();
         menu.Panel = Child(root, "Panel");
-        foreach (FieldInfo field in typeof(T).GetFields(BindingFlags.Public | BindingFlags.Instance))
-        {
-            if (field.FieldType == typeof(MenuStore.StoreProduct))
-            {
-                field.SetValue(menu, StoreProduct(menu.Panel, field.Name));
-            }
-        }
         setUp?.Invoke(menu);
         Fill(menu, menu.Panel);
         foreach (string[] nest in Nested.Where(n => n[0] == root.name))
@@ -224,7 +208,8 @@ public static class Scene
         return new MenuStore.StoreProduct { ParentObject = product };
     }
 
-    // Gives each empty public widget field of the game's own types a child named after the field.
+    // Gives each empty public widget field of the game's own types a child named after the field, and each
+    // audio clip a blank clip.
     private static void Fill(object target, GameObject holder)
     {
         foreach (FieldInfo field in target.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
@@ -250,6 +235,14 @@ public static class Scene
                     tween.enabled = false;
                 }
                 field.SetValue(target, widget);
+            }
+            else if (type == typeof(AudioClip))
+            {
+                field.SetValue(target, new AudioClip());
+            }
+            else if (type == typeof(MenuStore.StoreProduct))
+            {
+                field.SetValue(target, StoreProduct(holder, field.Name));
             }
             else if (type.IsClass && type.IsDefined(typeof(SerializableAttribute)) && type.Assembly == GameAssembly)
             {

@@ -15,7 +15,7 @@ using Object = UnityEngine.Object;
 
 public class Session
 {
-    public const float FrameTime = 1f / 30f;
+    private const float FrameTime = 1f / 30f;
     // A cell's cars cross it from -3 to 3, and its collision areas span as much.
     private const float CellLength = 6f;
 
@@ -55,7 +55,7 @@ public class Session
         {
             return;
         }
-        string rest = words.Length > 1 ? line.Trim().Substring(words[0].Length).Trim() : string.Empty;
+        string rest = line.Trim().Substring(words[0].Length).Trim();
 
         switch (words[0])
         {
@@ -83,7 +83,7 @@ public class Session
 
     private static Type GameType(string name)
     {
-        return typeof(NMenuManager).Assembly.GetType(name) ?? throw new ArgumentException("no class " + name);
+        return Scene.GameAssembly.GetType(name) ?? throw new ArgumentException("no class " + name);
     }
 
     private static void Open(string menuClass)
@@ -141,7 +141,8 @@ public class Session
     private static void Swipe(string direction, float pixels)
     {
         Vector2 step = direction == "left" ? new Vector2(-pixels, 0) : direction == "right" ? new Vector2(pixels, 0)
-            : direction == "up" ? new Vector2(0, pixels) : new Vector2(0, -pixels);
+            : direction == "up" ? new Vector2(0, pixels) : direction == "down" ? new Vector2(0, -pixels)
+            : throw new ArgumentException("no swipe direction " + direction);
         Vector2 position = new Vector2(Screen.width / 2f, Screen.height / 2f);
         Input.SetTouches(new Touch { fingerId = 0, position = position, phase = TouchPhase.Began, tapCount = 1 });
         Step(1);
@@ -154,19 +155,18 @@ public class Session
         Input.SetTouches(new Touch { fingerId = 0, position = position, phase = TouchPhase.Ended, tapCount = 1 });
     }
 
-    private void Send(string[] words)
+    private static void Send(string[] words)
     {
         if (words[1] == "AVInAppUnity" && words[2] == "PurchaseNotification")
         {
             // Billing answers unpaid here: the start grants no purchase.
-            m_Output.WriteLine("refused: billing answers unpaid");
-            return;
+            throw new InvalidOperationException("refused: billing answers unpaid");
         }
         string argument = words.Length > 3 ? string.Join(" ", words.Skip(3)) : string.Empty;
         if (bool.TryParse(argument, out bool flag))
         {
             // What the gameplay would call, such as the player's death: GamePlayer KillPlayer false.
-            GameObject.Find(words[1]).SendMessage(words[2], flag);
+            Find(words[1]).SendMessage(words[2], flag);
             return;
         }
         UnityPlayer.UnitySendMessage(words[1], words[2], argument);
@@ -245,7 +245,7 @@ public class Session
         }
     }
 
-    public void Show(string path)
+    private void Show(string path)
     {
         if (path.Contains('.'))
         {
@@ -255,7 +255,7 @@ public class Session
         StringBuilder text = new StringBuilder();
         if (!path.Contains('/'))
         {
-            foreach (GameObject root in PlayerLoop.RootObjects.Where(go => path.Length == 0 || go.name == path).ToArray())
+            foreach (GameObject root in PlayerLoop.RootObjects.Where(go => path.Length == 0 || go.name == path))
             {
                 Describe(root.transform, 0, text);
             }

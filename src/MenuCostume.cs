@@ -699,7 +699,9 @@ public class MenuCostume : IMenu
                 skinC.transform.localPosition = new Vector3(0, CharacterSelectHeight, -100);
             }
             if (skinD != null)
+            {
                 skinD.transform.localScale = new Vector3(0.35f, 0.35f, 0.035f);
+            }
         }
         else
         {
@@ -719,7 +721,9 @@ public class MenuCostume : IMenu
                 NGUITools.SetActive(skinC, false);
             }
             if (skinD != null)
+            {
                 skinD.transform.localScale = new Vector3(CharacterSelectSmallSize, CharacterSelectSmallSize, CharacterSelectSmallSize*0.1f);
+            }
         }
         moving--;
     }

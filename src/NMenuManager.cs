@@ -231,7 +231,7 @@ public class NMenuManager : MonoBehaviour
         }
     }
 
-    // No particles are drawn in this port: the burst is marked by its sound.
+    // No particle system is held here: the burst is marked by its sound.
     public void FireMenuParticles(Vector3 position)
     {
         AudioManager.PlayShopUpgrade();

@@ -4,19 +4,14 @@
 using System;
 using System.Linq;
 using AVAndroidInterface;
+using TorriRo;
 using UnityEngine;
 using Xunit;
+using static TestScene;
 using Object = UnityEngine.Object;
-
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 public class JobTests
 {
-    private static string Text(string path)
-    {
-        return TestScene.Find<UILabel>(path).text;
-    }
-
     [Fact]
     public void StreetSpawnsPlayerAndFourTiles()
     {
@@ -38,7 +33,7 @@ public class JobTests
         Assert.Equal(1, PlayerData.Boost);
         Assert.True(GameData.IsBoosting);
         Assert.True(GameData.PoweredUntilDistance > 0);
-        Assert.False(Session.Find("MenuPlay/BoostButton").activeInHierarchy);
+        Assert.False(Showing("MenuPlay/BoostButton"));
     }
 
     [Fact]
@@ -84,7 +79,7 @@ public class JobTests
         Assert.Equal(1, PlayerData.TimeSlow);
         Assert.Equal(100, PlayerData.Coins);
         Assert.Equal("1,000", Text("MenuStore/SlowTimeProduct/PriceLabel"));
-        Assert.Equal("upgrade-tabs-1-5d", TestScene.Find<UISprite>("MenuStore/SlowTimeProduct/UpgradeBarSprite").spriteName);
+        Assert.Equal("upgrade-tabs-1-5d", Find<UISprite>("MenuStore/SlowTimeProduct/UpgradeBarSprite").spriteName);
     }
 
     [Fact]
@@ -213,11 +208,11 @@ public class JobTests
     public void PushRegistrationAnswerRegistersUntilUnregistered()
     {
         TestScene scene = new TestScene();
-        Assert.False(TorriRo.AVNotificationManager.IsRegistered());
+        Assert.False(AVNotificationManager.IsRegistered());
         scene.Run("send TorriRo.AVNotificationManager GcmidRegistered token1");
-        Assert.True(TorriRo.AVNotificationManager.IsRegistered());
-        TorriRo.AVNotificationManager.UnregisterPushNotifications();
-        Assert.False(TorriRo.AVNotificationManager.IsRegistered());
+        Assert.True(AVNotificationManager.IsRegistered());
+        AVNotificationManager.UnregisterPushNotifications();
+        Assert.False(AVNotificationManager.IsRegistered());
         scene.Run("send NotificationReciver ReciveLocalNotification daily");
         Assert.Single(scene.Lines("GoogleAnalytics.SendEvent(Notifications, Local, daily, 0)"));
     }
@@ -287,8 +282,8 @@ public class JobTests
     public void EditorHelpersClampTheirValues()
     {
         new TestScene().Run("cell East", "send Cell(Clone) OnDrawGizmos", "set CellSceneryObject.SpawnChance 150");
-        CellCollisionArea area = TestScene.Find<CellCollisionManager>("Cell(Clone)").CollisionAreas[1];
+        CellCollisionArea area = Find<CellCollisionManager>("Cell(Clone)").CollisionAreas[1];
         Assert.Equal(new[] { 0f, 1f, 0.27f, -0.27f }, new[] { area.LengthStart, area.LengthEnd, area.LeanStart, area.LeanEnd });
-        Assert.Equal(100, TestScene.Find<CellSceneryObject>("Cell(Clone)/Scenery").SpawnChance);
+        Assert.Equal(100, Find<CellSceneryObject>("Cell(Clone)/Scenery").SpawnChance);
     }
 }

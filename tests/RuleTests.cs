@@ -7,24 +7,25 @@ using AVAndroidInterface;
 using TorriRo;
 using UnityEngine;
 using Xunit;
+using static TestScene;
 using Object = UnityEngine.Object;
 
 public class RuleTests
 {
-    private static string Text(string path)
-    {
-        return TestScene.Find<UILabel>(path).text;
-    }
-
-    private static bool Showing(string path)
-    {
-        return Session.Find(path).activeInHierarchy;
-    }
-
     private static void Touch(TouchPhase phase, float x, float y, int tapCount = 1)
     {
         Input.SetTouches(new Touch { fingerId = 0, position = new Vector2(x, y), phase = phase, tapCount = tapCount });
         Session.Step(1);
+    }
+
+    private static void Die(TestScene scene, int score)
+    {
+        scene.Run("open MenuPlay", "set GameData.ScoreThisRun " + score, "send GamePlayer KillPlayer false", "wait 2",
+            "tap MenuDeath/HomeButton", "wait 1");
+        while (Dialogs.IsShowingDialog())
+        {
+            scene.Run("answer no");
+        }
     }
 
     [Fact]
@@ -98,7 +99,6 @@ public class RuleTests
         PlayerPrefs.SetInt("somegreatkey", 1);
         GameConstants.hasCompletedMeters = true;
         scene.Run("tap MenuStore/BackButton", "wait 1", "open MenuStore", "wait 1");
-        GameConstants.hasCompletedMeters = false;
         Assert.Equal("Get Pro Pack!", Dialogs.CurrentTitle);
         scene.Run("answer yes");
         Assert.True(NMenuManager.Manager.OfferWallMenu.IsPanelShowing());
@@ -198,7 +198,7 @@ public class RuleTests
 
         NMenuManager.Manager.PlayMenu.DisplayNotification("Title", "Message", "achievement-icon2");
         scene.Run("wait 0.1");
-        Assert.Equal("achievement-icon2", TestScene.Find<UISprite>("MenuPlay/AchievementIcon").spriteName);
+        Assert.Equal("achievement-icon2", Find<UISprite>("MenuPlay/AchievementIcon").spriteName);
         Assert.Equal("Message", Text("MenuPlay/AchievementSubTitleLabel"));
         scene.Run("wait 5");
         PlayerPrefs.SetInt("DailyTaskLetters", 1);
@@ -214,9 +214,8 @@ public class RuleTests
         TestScene scene = new TestScene();
         GameData.IsInTutorial = true;
         scene.Run("open MenuPlay", "set GameData.DistanceThisRun " + TutorialData.DISTANCE_JUMPING, "wait 0.2");
-        GameData.IsInTutorial = false;
         Assert.Equal("swipe up to jump", Text("MenuPlay/PrimaryTutorialLable"));
-        Assert.Equal("arrow-up", TestScene.Find<UISprite>("MenuPlay/SecondaryTutorialSprite").spriteName);
+        Assert.Equal("arrow-up", Find<UISprite>("MenuPlay/SecondaryTutorialSprite").spriteName);
     }
 
     [Fact]
@@ -243,16 +242,6 @@ public class RuleTests
         Assert.Equal(GameState.MainMenu, GameData.GameState);
         Assert.False(NMenuManager.Manager.PlayMenu.IsPanelShowing());
         Assert.False(NMenuManager.Manager.DeathMenu.IsPanelShowing());
-    }
-
-    private static void Die(TestScene scene, int score)
-    {
-        scene.Run("open MenuPlay", "set GameData.ScoreThisRun " + score, "send GamePlayer KillPlayer false", "wait 2");
-        scene.Run("tap MenuDeath/HomeButton", "wait 1");
-        while (Dialogs.IsShowingDialog())
-        {
-            scene.Run("answer no");
-        }
     }
 
     [Fact]
@@ -282,7 +271,6 @@ public class RuleTests
     [Fact]
     public void CompletedDayWaitsForTomorrowAndAMissedDayResetsTheStreak()
     {
-        string yesterday = DateTime.Today.AddDays(-1).ToString("yyyy-MM-dd");
         string today = DateTime.Today.ToString("yyyy-MM-dd");
         int letters = DailyTaskManager.Manager.GetCurrentWord().Length;
         TestScene scene = new TestScene("i\tDailyTaskDaysCompleted\t4", "s\tDailyTaskLastCompleted\t" + today, "s\tDailyTaskWordDate\t" + today, "i\tDailyTaskLetters\t" + letters);
@@ -290,8 +278,9 @@ public class RuleTests
         Assert.True(Showing("MenuDailyTask/ReturnTomorrowParentObject"));
         Assert.Equal(DailyTaskManager.Rewards[4].ToString("N0"), Text("MenuDailyTask/ReturnTomorrowAmountLabel"));
         Assert.Equal("TODAY", Text("MenuDailyTask/TabD/TabDayLabel"));
-        Assert.Equal("daypanel-completed", TestScene.Find<UISprite>("MenuDailyTask/TabD/TabBackSprite").spriteName);
+        Assert.Equal("daypanel-completed", Find<UISprite>("MenuDailyTask/TabD/TabBackSprite").spriteName);
 
+        string yesterday = DateTime.Today.AddDays(-1).ToString("yyyy-MM-dd");
         string twoDaysAgo = DateTime.Today.AddDays(-2).ToString("yyyy-MM-dd");
         new TestScene("i\tDailyTaskDaysCompleted\t3", "s\tDailyTaskLastCompleted\t" + twoDaysAgo, "s\tDailyTaskWordDate\t" + yesterday);
         DailyTaskManager.Manager.CheckForWordReset();
@@ -377,6 +366,6 @@ public class RuleTests
         scene.Run("tap MenuCostume/BuyButtonHandler");
         Assert.Equal(AGCharacterData.Mafia.ID, PlayerData.SkinSelected);
         Assert.Equal("EQUIPPED", Text("MenuCostume/ButtonLabel"));
-        Assert.Equal("dot-full", TestScene.Find<UISprite>("MenuCostume/04Dot").spriteName);
+        Assert.Equal("dot-full", Find<UISprite>("MenuCostume/04Dot").spriteName);
     }
 }

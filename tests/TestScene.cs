@@ -4,52 +4,60 @@
 using System;
 using System.IO;
 using System.Linq;
+using AVAndroidInterface;
 using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 public class TestScene
 {
-    public readonly StringWriter Output = new StringWriter();
-    public readonly StringWriter Log = new StringWriter();
-    public readonly Session Session;
+    private readonly StringWriter m_Log = new StringWriter();
+    private readonly Session m_Session;
 
     public TestScene(params string[] prefs)
     {
         string file = Path.Combine(AppContext.BaseDirectory, "prefs-" + Guid.NewGuid().ToString("N") + ".txt");
         File.WriteAllLines(file, prefs);
         Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", file);
-        while (AVAndroidInterface.Dialogs.IsShowingDialog())
+        while (Dialogs.IsShowingDialog())
         {
-            AVAndroidInterface.Dialogs.Answer(false);
+            Dialogs.Answer(false);
         }
         GameData.ResetRun();
         GameData.GameState = GameState.MainMenu;
-        Console.SetError(Log);
-        Session = new Session(Output);
+        GameData.IsInTutorial = false;
+        GameConstants.hasCompletedMeters = false;
+        Console.SetError(m_Log);
+        m_Session = new Session(TextWriter.Null);
     }
 
     public TestScene Run(params string[] lines)
     {
         foreach (string line in lines)
         {
-            Session.Run(line);
+            m_Session.Run(line);
         }
         return this;
     }
 
-    public string Show(string path)
-    {
-        Output.GetStringBuilder().Clear();
-        Session.Show(path);
-        return Output.ToString();
-    }
-
     public string[] Lines(string start)
     {
-        return Log.ToString().Split('\n').Where(line => line.StartsWith(start)).ToArray();
+        return m_Log.ToString().Split('\n').Where(line => line.StartsWith(start)).ToArray();
     }
 
     public static T Find<T>(string path) where T : Component
     {
         return Session.Find(path).GetComponent<T>();
+    }
+
+    public static string Text(string path)
+    {
+        return Find<UILabel>(path).text;
+    }
+
+    public static bool Showing(string path)
+    {
+        return Session.Find(path).activeInHierarchy;
     }
 }

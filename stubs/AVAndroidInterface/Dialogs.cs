@@ -47,7 +47,7 @@ namespace AVAndroidInterface
                 Debug.Log("Dialogs.Answer(" + yes + "): no dialog open");
                 return;
             }
-            var dialog = s_Open.Pop();
+            (string Title, string Message, string ObjectName, string Method) dialog = s_Open.Pop();
             Debug.Log("Dialogs.Answer(" + yes + ") to " + dialog.Title);
             if (dialog.ObjectName != null)
             {

@@ -8,13 +8,14 @@ namespace AVAndroidInterface
     {
         public static void UnitySendMessage(string objectName, string method, string arg)
         {
+            string call = "UnityPlayer.UnitySendMessage(" + objectName + ", " + method + ", " + arg + ")";
             GameObject target = GameObject.Find(objectName);
             if (target == null)
             {
-                Debug.Log("UnityPlayer.UnitySendMessage(" + objectName + ", " + method + ", " + arg + "): no object named " + objectName);
+                Debug.Log(call + ": no object named " + objectName);
                 return;
             }
-            Debug.Log("UnityPlayer.UnitySendMessage(" + objectName + ", " + method + ", " + arg + ")");
+            Debug.Log(call);
             target.SendMessage(method, arg);
         }
     }

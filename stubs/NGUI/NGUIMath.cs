@@ -2,7 +2,8 @@
 // included) is a rectangle centred on its transform's localPosition, its localScale wide and high (a
 // label: the characters of its longest line times localScale.x wide, its lines times localScale.y
 // high; see UIWidget.LocalSize). Rectangles are carried up through each parent's localScale and
-// localPosition (rotation ignored) until root, so the bounds are in root's own units; z size is 0.
+// localPosition (rotation ignored) until root, so the bounds are in root's own units; z size is the
+// spread of the widgets' z.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -14,7 +15,7 @@ public static class NGUIMath
         UIWidget[] widgets = child.GetComponentsInChildren<UIWidget>();
         if (widgets.Length == 0)
         {
-            return new Bounds(new Vector3(0f, 0f, 0f), new Vector3(0f, 0f, 0f));
+            return new Bounds(Vector3.zero, Vector3.zero);
         }
 
         Vector3 min = new Vector3(float.MaxValue, float.MaxValue, float.MaxValue);
@@ -24,7 +25,7 @@ public static class NGUIMath
             float width;
             float height;
             widget.LocalSize(out width, out height);
-            Vector3 centre = new Vector3(0f, 0f, 0f);
+            Vector3 centre = Vector3.zero;
             for (Transform t = widget.transform; t != null && t != root; t = t.parent)
             {
                 Vector3 scale = t.localScale;
@@ -36,8 +37,7 @@ public static class NGUIMath
             min = new Vector3(Math.Min(min.x, centre.x - width / 2f), Math.Min(min.y, centre.y - height / 2f), Math.Min(min.z, centre.z));
             max = new Vector3(Math.Max(max.x, centre.x + width / 2f), Math.Max(max.y, centre.y + height / 2f), Math.Max(max.z, centre.z));
         }
-        return new Bounds(new Vector3((min.x + max.x) / 2f, (min.y + max.y) / 2f, (min.z + max.z) / 2f),
-            new Vector3(max.x - min.x, max.y - min.y, max.z - min.z));
+        return new Bounds((min + max) * 0.5f, max - min);
     }
 
     // The active children of parent in order of name, as UITable and UIGrid lay them out.

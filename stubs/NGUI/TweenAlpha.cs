@@ -8,7 +8,7 @@ public class TweenAlpha : UITweener
 
     protected override void OnUpdate(float factor)
     {
-        GetComponent<UIWidget>().alpha = from + (to - from) * factor;
+        GetComponent<UIWidget>().alpha = Mathf.Lerp(from, to, factor);
     }
 
     public static TweenAlpha Begin(GameObject go, float duration, float alpha)

@@ -3,13 +3,12 @@ using UnityEngine;
 
 public class TweenPosition : UITweener
 {
-    public Vector3 from = new Vector3(0f, 0f, 0f);
-    public Vector3 to = new Vector3(0f, 0f, 0f);
+    public Vector3 from = Vector3.zero;
+    public Vector3 to = Vector3.zero;
 
     protected override void OnUpdate(float factor)
     {
-        transform.localPosition = new Vector3(from.x + (to.x - from.x) * factor, from.y + (to.y - from.y) * factor,
-            from.z + (to.z - from.z) * factor);
+        transform.localPosition = from + (to - from) * factor;
     }
 
     public static TweenPosition Begin(GameObject go, float duration, Vector3 pos)

@@ -3,13 +3,12 @@ using UnityEngine;
 
 public class TweenScale : UITweener
 {
-    public Vector3 from = new Vector3(1f, 1f, 1f);
-    public Vector3 to = new Vector3(1f, 1f, 1f);
+    public Vector3 from = Vector3.one;
+    public Vector3 to = Vector3.one;
 
     protected override void OnUpdate(float factor)
     {
-        transform.localScale = new Vector3(from.x + (to.x - from.x) * factor, from.y + (to.y - from.y) * factor,
-            from.z + (to.z - from.z) * factor);
+        transform.localScale = from + (to - from) * factor;
     }
 
     public static TweenScale Begin(GameObject go, float duration, Vector3 scale)

@@ -1,6 +1,5 @@
 // Stands in for NGUI's UISlider: a value from 0 to 1; a change of value is sent as functionName
 // (the value as its argument) to eventReceiver.
-using System;
 using UnityEngine;
 
 public class UISlider : MonoBehaviour
@@ -15,7 +14,7 @@ public class UISlider : MonoBehaviour
         get { return m_Value; }
         set
         {
-            float clamped = Math.Clamp(value, 0f, 1f);
+            float clamped = Mathf.Clamp01(value);
             if (m_Value != clamped)
             {
                 m_Value = clamped;

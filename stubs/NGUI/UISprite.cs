@@ -1,5 +1,4 @@
 // Stands in for NGUI's UISprite: a widget showing the atlas image named spriteName (no atlas here).
-using UnityEngine;
 
 public class UISprite : UIWidget
 {

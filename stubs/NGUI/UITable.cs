@@ -2,7 +2,6 @@
 // Update, top to bottom in order of name, each one as high as its widgets (NGUIMath's bounds rule)
 // and its top edge where the one above ends, starting at y = 0; x and z are kept.
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 public class UITable : MonoBehaviour

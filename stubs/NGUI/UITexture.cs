@@ -3,5 +3,5 @@ using UnityEngine;
 
 public class UITexture : UIWidget
 {
-    public Texture mainTexture;
+    public Texture2D mainTexture;
 }

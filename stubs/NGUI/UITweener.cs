@@ -10,7 +10,6 @@ public abstract class UITweener : MonoBehaviour
     public enum Method
     {
         Linear,
-        EaseIn,
         EaseOut,
         EaseInOut,
     }
@@ -27,7 +26,7 @@ public abstract class UITweener : MonoBehaviour
         float step = duration > 0f ? Time.deltaTime / duration : 1f;
         m_Factor += m_Forward ? step : -step;
         bool finished = m_Forward ? m_Factor >= 1f : m_Factor <= 0f;
-        m_Factor = Math.Clamp(m_Factor, 0f, 1f);
+        m_Factor = Mathf.Clamp01(m_Factor);
         Sample(m_Factor);
         if (finished)
         {
@@ -53,9 +52,6 @@ public abstract class UITweener : MonoBehaviour
         float value = factor;
         switch (method)
         {
-            case Method.EaseIn:
-                value = 1f - MathF.Sin(0.5f * MathF.PI * (1f - factor));
-                break;
             case Method.EaseOut:
                 value = MathF.Sin(0.5f * MathF.PI * factor);
                 break;

@@ -27,7 +27,7 @@ public class UIWidget : MonoBehaviour
 
     // With no atlas or font to measure, pixel perfect means whole pixels: the position is rounded to
     // whole pixels, the width and height to whole pixels (at least one, sign kept), depth scale 1.
-    public virtual void MakePixelPerfect()
+    public void MakePixelPerfect()
     {
         Vector3 position = transform.localPosition;
         transform.localPosition = new Vector3((float)Math.Round(position.x), (float)Math.Round(position.y), position.z);

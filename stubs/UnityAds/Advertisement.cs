@@ -1,8 +1,6 @@
 // Stands in for Unity Ads' Advertisement: a plain ad service. Once initialised an ad is always
 // ready, and showing one plays it to the end at once (one log line) and reports Finished to the
 // callback; before that nothing is ready and Show reports Failed.
-using UnityEngine;
-
 namespace UnityEngine.Advertisements
 {
     public static class Advertisement

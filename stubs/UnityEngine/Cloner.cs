@@ -11,18 +11,9 @@ namespace UnityEngine
 {
     internal static class Cloner
     {
-        private const BindingFlags Declared = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic
-            | BindingFlags.DeclaredOnly;
-
         internal static Object Clone(Object original)
         {
-            GameObject source = original as GameObject ?? (original as Component)?.gameObject;
-            if ((object)source == null)
-            {
-                Object copy = original.ShallowCopy();
-                copy.name = original.name + "(Clone)";
-                return copy;
-            }
+            GameObject source = (GameObject)original;
             Dictionary<object, object> map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
             GameObject root = CopyTree(source, map);
             root.name = source.name + "(Clone)";
@@ -36,11 +27,8 @@ namespace UnityEngine
                     CopyFields(component, (Component)pair.Value, map);
                 }
             }
-            if (root.activeInHierarchy)
-            {
-                PlayerLoop.ActiveChanged(root, false);
-            }
-            return (Object)map[original];
+            PlayerLoop.ActiveChanged(root, false);
+            return root;
         }
 
         // The objects and components of the hierarchy, without messages yet; the copy is a root.
@@ -85,14 +73,13 @@ namespace UnityEngine
 
         private static bool IsEngineBase(Type type)
         {
-            return type == typeof(MonoBehaviour) || type == typeof(Behaviour) || type == typeof(Component)
-                || type == typeof(Object) || type == typeof(object);
+            return type == typeof(MonoBehaviour) || type == typeof(Behaviour) || type == typeof(Component);
         }
 
         // Event handlers and [NonSerialized] fields are not carried over, as in Unity.
         private static void CopyDeclaredFields(Type type, object source, object copy, Dictionary<object, object> map)
         {
-            foreach (FieldInfo field in type.GetFields(Declared))
+            foreach (FieldInfo field in type.GetFields(Messages.Declared))
             {
                 if (field.IsDefined(typeof(NonSerializedAttribute), false) || typeof(Delegate).IsAssignableFrom(field.FieldType))
                 {
@@ -150,14 +137,14 @@ namespace UnityEngine
             {
                 return done;
             }
-            object copy = type.IsValueType || type.GetConstructor(Declared, Type.EmptyTypes) == null
+            object copy = type.IsValueType || type.GetConstructor(Messages.Declared, Type.EmptyTypes) == null
                 ? RuntimeHelpers.GetUninitializedObject(type)
                 : Activator.CreateInstance(type, true);
             if (!type.IsValueType)
             {
                 map[value] = copy;
             }
-            for (Type t = type; t != null && t != typeof(object) && t != typeof(ValueType); t = t.BaseType)
+            for (Type t = type; t != typeof(object) && t != typeof(ValueType); t = t.BaseType)
             {
                 CopyDeclaredFields(t, value, copy, map);
             }

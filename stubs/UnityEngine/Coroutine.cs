@@ -5,7 +5,7 @@ using System.Collections;
 
 namespace UnityEngine
 {
-    public sealed class Coroutine : YieldInstruction
+    public sealed class Coroutine
     {
         internal readonly MonoBehaviour m_Owner;
         private readonly IEnumerator m_Routine;

@@ -4,7 +4,7 @@ namespace UnityEngine
 {
     public static class GUI
     {
-        public static void DrawTexture(Rect position, Texture image)
+        public static void DrawTexture(Rect position, Texture2D image)
         {
         }
     }

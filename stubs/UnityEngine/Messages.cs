@@ -8,7 +8,7 @@ namespace UnityEngine
 {
     internal static class Messages
     {
-        private const BindingFlags Declared = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic
+        internal const BindingFlags Declared = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic
             | BindingFlags.DeclaredOnly;
 
         private static readonly Dictionary<(Type, string, int), MethodInfo> s_Cache =

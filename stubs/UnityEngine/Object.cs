@@ -88,10 +88,5 @@ namespace UnityEngine
         {
             return (T)FindObjectOfType(typeof(T));
         }
-
-        internal Object ShallowCopy()
-        {
-            return (Object)MemberwiseClone();
-        }
     }
 }

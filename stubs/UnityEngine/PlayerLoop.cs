@@ -33,13 +33,7 @@ namespace UnityEngine
             Time.time += deltaTime;
             Time.deltaTime = deltaTime;
             RunStarts();
-            foreach (MonoBehaviour behaviour in Behaviours())
-            {
-                if (behaviour.m_Started && IsRunning(behaviour))
-                {
-                    Messages.Call(behaviour, "Update");
-                }
-            }
+            CallStarted("Update");
             foreach (Coroutine coroutine in s_Coroutines.ToArray())
             {
                 if (coroutine.IsDue)
@@ -47,20 +41,8 @@ namespace UnityEngine
                     coroutine.Advance();
                 }
             }
-            foreach (MonoBehaviour behaviour in Behaviours())
-            {
-                if (behaviour.m_Started && IsRunning(behaviour))
-                {
-                    Messages.Call(behaviour, "LateUpdate");
-                }
-            }
-            foreach (MonoBehaviour behaviour in Behaviours())
-            {
-                if (behaviour.m_Started && IsRunning(behaviour))
-                {
-                    Messages.Call(behaviour, "OnGUI");
-                }
-            }
+            CallStarted("LateUpdate");
+            CallStarted("OnGUI");
             foreach (Coroutine coroutine in s_Coroutines.ToArray())
             {
                 if (!coroutine.m_Done && coroutine.m_AtEndOfFrame)
@@ -84,7 +66,7 @@ namespace UnityEngine
 
         public static void Reset()
         {
-            foreach (GameObject root in new List<GameObject>(RootObjects))
+            foreach (GameObject root in RootObjects)
             {
                 Object.DestroyImmediate(root);
             }
@@ -114,6 +96,17 @@ namespace UnityEngine
                         started = true;
                         Messages.Call(behaviour, "Start");
                     }
+                }
+            }
+        }
+
+        private static void CallStarted(string message)
+        {
+            foreach (MonoBehaviour behaviour in Behaviours())
+            {
+                if (behaviour.m_Started && IsRunning(behaviour))
+                {
+                    Messages.Call(behaviour, message);
                 }
             }
         }

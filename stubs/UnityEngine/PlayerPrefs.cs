@@ -24,7 +24,7 @@ namespace UnityEngine
             Set(key, value);
         }
 
-        public static float GetFloat(string key, float defaultValue = 0f)
+        public static float GetFloat(string key, float defaultValue)
         {
             return Get(key) is float value ? value : defaultValue;
         }
@@ -34,7 +34,7 @@ namespace UnityEngine
             Set(key, value);
         }
 
-        public static string GetString(string key, string defaultValue = "")
+        public static string GetString(string key, string defaultValue)
         {
             return Get(key) is string value ? value : defaultValue;
         }

@@ -73,7 +73,7 @@ namespace UnityEngine
                 {
                     m_Parent.m_Children.Remove(this);
                 }
-                m_Parent = value == null ? null : value;
+                m_Parent = value;
                 if (m_Parent != null)
                 {
                     m_Parent.m_Children.Add(this);

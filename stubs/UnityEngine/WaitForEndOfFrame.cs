@@ -2,7 +2,7 @@
 // frame it yielded in (or of the next frame when yielded during that end-of-frame step).
 namespace UnityEngine
 {
-    public sealed class WaitForEndOfFrame : YieldInstruction
+    public sealed class WaitForEndOfFrame
     {
     }
 }

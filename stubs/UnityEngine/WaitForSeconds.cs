@@ -1,7 +1,7 @@
 // Stands in for UnityEngine.WaitForSeconds: a coroutine waits until Time.time has advanced by the seconds.
 namespace UnityEngine
 {
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForSeconds
     {
         internal readonly float m_Seconds;
 

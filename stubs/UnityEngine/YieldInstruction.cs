@@ -1,7 +1,0 @@
-// Stands in for UnityEngine.YieldInstruction: the base of what a coroutine may yield to wait.
-namespace UnityEngine
-{
-    public class YieldInstruction
-    {
-    }
-}
