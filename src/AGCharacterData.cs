@@ -78,7 +78,7 @@ public class AGCharacterData
 	public Vector3 BasePositionOffset;
 #endregion
 
-#region Lifeforms
+#region Unlocking
 
 	public bool IsUnlocked
 	{

@@ -27,28 +27,28 @@ public class CellCollisionManager : MonoBehaviour
 				float farZ = 3f;
 				float nearZ = -3f;
 
-				Vector3 err = new Vector3(-area.LeanStart, 0, Mathf.Lerp(farZ, nearZ, area.LengthStart)) + transform.position;
-				err = RotateAroundPoint(err, transform.position, transform.rotation);
-				Vector3 ner = new Vector3(-area.LeanEnd, 0.6f, Mathf.Lerp(farZ, nearZ, area.LengthEnd)) + transform.position;
-				ner = RotateAroundPoint(ner, transform.position, transform.rotation);
+				Vector3 startCorner = new Vector3(-area.LeanStart, 0, Mathf.Lerp(farZ, nearZ, area.LengthStart)) + transform.position;
+				startCorner = RotateAroundPoint(startCorner, transform.position, transform.rotation);
+				Vector3 endCorner = new Vector3(-area.LeanEnd, 0.6f, Mathf.Lerp(farZ, nearZ, area.LengthEnd)) + transform.position;
+				endCorner = RotateAroundPoint(endCorner, transform.position, transform.rotation);
 				if(area.color.a == 0f)
 					area.color = new Color(Random.Range(0f, 1f), Random.Range(0f, 1f), Random.Range(0f, 1f));
 				Gizmos.color = area.color;
 				
-				Gizmos.DrawLine(new Vector3(err.x, err.y, err.z), new Vector3(err.x, err.y, ner.z));
-				Gizmos.DrawLine(new Vector3(err.x, err.y, ner.z), new Vector3(ner.x, err.y, ner.z));
-				Gizmos.DrawLine(new Vector3(ner.x, err.y, ner.z), new Vector3(ner.x, err.y, err.z));
-				Gizmos.DrawLine(new Vector3(ner.x, err.y, err.z), new Vector3(err.x, err.y, err.z));
+				Gizmos.DrawLine(new Vector3(startCorner.x, startCorner.y, startCorner.z), new Vector3(startCorner.x, startCorner.y, endCorner.z));
+				Gizmos.DrawLine(new Vector3(startCorner.x, startCorner.y, endCorner.z), new Vector3(endCorner.x, startCorner.y, endCorner.z));
+				Gizmos.DrawLine(new Vector3(endCorner.x, startCorner.y, endCorner.z), new Vector3(endCorner.x, startCorner.y, startCorner.z));
+				Gizmos.DrawLine(new Vector3(endCorner.x, startCorner.y, startCorner.z), new Vector3(startCorner.x, startCorner.y, startCorner.z));
 				
-				Gizmos.DrawLine(new Vector3(err.x, ner.y, err.z), new Vector3(err.x, ner.y, ner.z));
-				Gizmos.DrawLine(new Vector3(err.x, ner.y, ner.z), new Vector3(ner.x, ner.y, ner.z));
-				Gizmos.DrawLine(new Vector3(ner.x, ner.y, ner.z), new Vector3(ner.x, ner.y, err.z));
-				Gizmos.DrawLine(new Vector3(ner.x, ner.y, err.z), new Vector3(err.x, ner.y, err.z));
+				Gizmos.DrawLine(new Vector3(startCorner.x, endCorner.y, startCorner.z), new Vector3(startCorner.x, endCorner.y, endCorner.z));
+				Gizmos.DrawLine(new Vector3(startCorner.x, endCorner.y, endCorner.z), new Vector3(endCorner.x, endCorner.y, endCorner.z));
+				Gizmos.DrawLine(new Vector3(endCorner.x, endCorner.y, endCorner.z), new Vector3(endCorner.x, endCorner.y, startCorner.z));
+				Gizmos.DrawLine(new Vector3(endCorner.x, endCorner.y, startCorner.z), new Vector3(startCorner.x, endCorner.y, startCorner.z));
 				
-				Gizmos.DrawLine(new Vector3(err.x, err.y, err.z), new Vector3(err.x, ner.y, err.z));
-				Gizmos.DrawLine(new Vector3(ner.x, err.y, err.z), new Vector3(ner.x, ner.y, err.z));
-				Gizmos.DrawLine(new Vector3(err.x, err.y, ner.z), new Vector3(err.x, ner.y, ner.z));
-				Gizmos.DrawLine(new Vector3(ner.x, err.y, ner.z), new Vector3(ner.x, ner.y, ner.z));				
+				Gizmos.DrawLine(new Vector3(startCorner.x, startCorner.y, startCorner.z), new Vector3(startCorner.x, endCorner.y, startCorner.z));
+				Gizmos.DrawLine(new Vector3(endCorner.x, startCorner.y, startCorner.z), new Vector3(endCorner.x, endCorner.y, startCorner.z));
+				Gizmos.DrawLine(new Vector3(startCorner.x, startCorner.y, endCorner.z), new Vector3(startCorner.x, endCorner.y, endCorner.z));
+				Gizmos.DrawLine(new Vector3(endCorner.x, startCorner.y, endCorner.z), new Vector3(endCorner.x, endCorner.y, endCorner.z));				
 			}
 		}
 	}

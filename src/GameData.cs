@@ -87,7 +87,7 @@ public static class GameData
         get { return PlayerData.Resurrection; }
     }
 
-    public static int TimeSlowlevel
+    public static int TimeSlowLevel
     {
         get { return PlayerData.TimeSlow; }
     }

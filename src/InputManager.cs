@@ -73,7 +73,7 @@ public class InputManager : MonoBehaviour
 	float m_DoubleTapCountdown;
 	
 	// Currently going for the first touch reference for all of the calculations
-	int m_FirstTouchIndex;
+	int m_FirstTouchFingerId;
 	
 	#endregion
 
@@ -122,12 +122,12 @@ public class InputManager : MonoBehaviour
 
 		if(Input.touchCount > 0)
 		{
-			m_FirstTouchIndex = Input.GetTouch(0).fingerId;
+			m_FirstTouchFingerId = Input.GetTouch(0).fingerId;
 		}
 
 		foreach (Touch touch in Input.touches) {
 
-			if(touch.fingerId != m_FirstTouchIndex)
+			if(touch.fingerId != m_FirstTouchFingerId)
 			{
 				continue;
 			}
@@ -183,10 +183,10 @@ public class InputManager : MonoBehaviour
 					{
 						m_PositionTrack /= updateCount;
 						updateCount = 0;
-						Swipe mSwipe = DetectSwipe(m_PositionTrack);
-						if(mSwipe != Swipe.None)
+						Swipe swipe = DetectSwipe(m_PositionTrack);
+						if(swipe != Swipe.None)
 						{
-							OnTouchSwipe(mSwipe);
+							OnTouchSwipe(swipe);
 							m_Tracking = false;
 						}
 						m_PositionTrack = Vector2.zero;
@@ -195,10 +195,10 @@ public class InputManager : MonoBehaviour
 					{
 						m_PositionTrack_Slow /= 3;
 						slowUpdateCount = 0;
-						Swipe mSwipe = DetectSwipe(m_PositionTrack_Slow);
-						if(mSwipe != Swipe.None)
+						Swipe swipe = DetectSwipe(m_PositionTrack_Slow);
+						if(swipe != Swipe.None)
 						{
-							OnTouchSwipe(mSwipe);
+							OnTouchSwipe(swipe);
 							m_Tracking = false;
 						}
 						m_PositionTrack_Slow = Vector2.zero;
@@ -215,10 +215,10 @@ public class InputManager : MonoBehaviour
 					{						
 						m_PositionTrack /= updateCount;
 					}
-					Swipe mSwipe = DetectSwipe(m_PositionTrack);
-					if(mSwipe != Swipe.None)
+					Swipe swipe = DetectSwipe(m_PositionTrack);
+					if(swipe != Swipe.None)
 					{
-						OnTouchSwipe(mSwipe);
+						OnTouchSwipe(swipe);
 					}
 					else
 					{
@@ -232,7 +232,7 @@ public class InputManager : MonoBehaviour
 						else
 						{
 							tapped = false;
-							OnTouchSwipe(mSwipe); // Android still wouldn't get swiped events after pushing menu and resuming, so one is punted through here so that it can't happen
+							OnTouchSwipe(swipe); // Android still wouldn't get swiped events after pushing menu and resuming, so one is punted through here so that it can't happen
 						}
 					}
 				}
@@ -269,7 +269,7 @@ public class InputManager : MonoBehaviour
 		int xDiff = (int)Mathf.Abs (swipePositionData.x);
 		int yDiff = (int)Mathf.Abs (swipePositionData.y);
 		
-		Swipe mSwipe = Swipe.None;
+		Swipe swipe = Swipe.None;
 		
 		if(xDiff > yDiff)
 		{
@@ -277,11 +277,11 @@ public class InputManager : MonoBehaviour
 			{
 				if(swipePositionData.x > 0)
 				{
-					mSwipe = Swipe.Right;
+					swipe = Swipe.Right;
 				}
 				else
 				{
-					mSwipe = Swipe.Left;
+					swipe = Swipe.Left;
 				}
 			}
 		}
@@ -291,16 +291,16 @@ public class InputManager : MonoBehaviour
 			{
 				if(swipePositionData.y > 0)
 				{
-					mSwipe = Swipe.Up;
+					swipe = Swipe.Up;
 				}
 				else
 				{
-					mSwipe = Swipe.Down;
+					swipe = Swipe.Down;
 				}
 			}
 		}
 		
-		return mSwipe;
+		return swipe;
 	}
 	
 	public enum Swipe

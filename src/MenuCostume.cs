@@ -732,7 +732,7 @@ public class MenuCostume : IMenu
         return string.Format("Costumes");
 	}
     static System.Action fx;
-    static void fy()
+    static void PopMenu()
     {
         NMenuManager.Manager.PopMenu();
     }

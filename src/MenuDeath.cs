@@ -323,7 +323,7 @@ public class MenuDeath : IMenu
     {
         int numberOfUpgrades = 0;
 
-        if (GameData.TimeSlowlevel < 5 && GameData.CoinsToSpend >= PlayerData.TimeSlowPrices[GameData.TimeSlowlevel])
+        if (GameData.TimeSlowLevel < 5 && GameData.CoinsToSpend >= PlayerData.TimeSlowPrices[GameData.TimeSlowLevel])
         {
             numberOfUpgrades++;
         }

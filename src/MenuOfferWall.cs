@@ -427,8 +427,8 @@ public partial class MenuOfferWall : IMenu
 
 	public void ScrollToPosition(int position)
 	{
-		UIDraggablePanel m_Panel = ScrollPanel.GetComponent<UIDraggablePanel>();
-		m_Panel.SetDragAmount(0, 0.0002752546f * position, true);
+		UIDraggablePanel draggablePanel = ScrollPanel.GetComponent<UIDraggablePanel>();
+		draggablePanel.SetDragAmount(0, 0.0002752546f * position, true);
 		ScrollPanel.transform.localPosition = new Vector3(-160f, -ScrollPanel.GetComponent<UIPanel>().clipRange.y, 0f);
 	}
 
