@@ -17,7 +17,7 @@ public class AVAdwhirlManagerEditor : AVAdwhirlManager
 		m_ShowingAdvert = true;
 		// GUI coordinates start at the top left, so on a 1080-pixel-high screen the box spans y
 		// 990 to 1080.
-		m_DrawRect = new Rect( 0.0f, ( float )( Screen.height - ( AdHeight ) ), Screen.width, AdHeight );
+		m_DrawRect = new Rect( 0.0f, Screen.height - AdHeight, Screen.width, AdHeight );
 		// Construct runs only once, and later show calls reuse the texture and only recompute the
 		// box.
 		if( m_RedTexture == null )

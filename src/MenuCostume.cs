@@ -71,7 +71,7 @@ public class MenuCostume : IMenu
     private void InitCollectableModel()
     {
         csGranRun gr = FindObjectOfType<csGranRun>();
-        GameObject go = (GameObject)Instantiate(gr.PickupPrefabs.CollectablesCharacterPrefab);
+        GameObject go = Instantiate(gr.PickupPrefabs.CollectablesCharacterPrefab);
         go.transform.parent = CollectableTargetTransform;
         go.transform.localPosition = Vector3.zero;
         go.transform.localScale = Vector3.one;
@@ -87,7 +87,7 @@ public class MenuCostume : IMenu
     {
         for (int i = m_OrderedCharacterData.Length - SelectionDots.Count; i > 0; i--)
         {
-            GameObject g = (GameObject)Instantiate(SelectionDots[0].gameObject);
+            GameObject g = Instantiate(SelectionDots[0].gameObject);
             g.transform.parent = SelectionDots[0].transform.parent;
             g.transform.localScale = SelectionDots[0].transform.localScale;
             SelectionDots.Add(g.GetComponent<UISprite>());
@@ -392,8 +392,7 @@ public class MenuCostume : IMenu
     public static GameObject CreateCharacterObject(string charName)
     {
 		Debug.Log (charName);
-        GameObject obj = (GameObject)Instantiate(Resources.Load("Costumes/" + charName));
-        return obj;
+        return (GameObject)Instantiate(Resources.Load("Costumes/" + charName));
     }
     public static void DestroyCharacterObject(GameObject charObject)
     {
@@ -729,7 +728,7 @@ public class MenuCostume : IMenu
     }
 	public override string ToString()
 	{
-        return string.Format("Costumes");
+        return "Costumes";
 	}
     static System.Action fx;
     static void PopMenu()

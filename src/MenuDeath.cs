@@ -172,9 +172,7 @@ public class MenuDeath : IMenu
         if (hidden)
             return;
 
-        float pos = 0;
-
-        pos = AVAdwhirlManager.Instance.GetAdvertHeight() * (1280.0f / Screen.height);
+        float pos = AVAdwhirlManager.Instance.GetAdvertHeight() * (1280.0f / Screen.height);
 
         pos = Mathf.Max(pos + GetAndroidHeightOffset(), 0f);
 
@@ -819,7 +817,7 @@ public class MenuDeath : IMenu
     }
 
     public override string ToString() {
-        return string.Format("Level End");
+        return "Level End";
     }
 
     [System.Serializable]

@@ -92,7 +92,7 @@ public partial class MenuOfferWall : IMenu
 
 		m_AdvertPeriodicUpdater = new PeriodicUpdater(UpdateAdverts, 2f);
 
-		BackButton.GetComponent<ButtonEventHandler>().onTouchUpInside += BackButtonOnClick;
+		BackButton.onTouchUpInside += BackButtonOnClick;
 	}
 
 	void ShowResultCallback (Advertisements.ShowResult result)
@@ -286,18 +286,18 @@ public partial class MenuOfferWall : IMenu
 		{
 			if (facebook)
 			{
-				RewardTileObject = (GameObject)Instantiate(CoinOfferTilePrefabFacebook);
+				RewardTileObject = Instantiate(CoinOfferTilePrefabFacebook);
 			}
 			else
 			{
-				RewardTileObject = (GameObject)Instantiate(CoinOfferTilePrefabTwitter);
+				RewardTileObject = Instantiate(CoinOfferTilePrefabTwitter);
 			}
 		}
 		else if (rewardType == OfferWallSlot.eRewardType.Gems)
 		{
-			RewardTileObject = (GameObject)Instantiate(GemOfferTilePrefab);
+			RewardTileObject = Instantiate(GemOfferTilePrefab);
 		} else if (rewardType == OfferWallSlot.eRewardType.Random) {
-			RewardTileObject = (GameObject)Instantiate (RandomOfferTilePrefab);
+			RewardTileObject = Instantiate (RandomOfferTilePrefab);
 		}
 
 		OfferWallSlot RewardButton = RewardTileObject.GetComponent<OfferWallSlot>();
@@ -508,7 +508,7 @@ public partial class MenuOfferWall : IMenu
 
 	public override string ToString()
 	{
-		return string.Format("OfferWall");
+		return "OfferWall";
 	}
 
 	private void OnApplicationPause(bool pauseState)

@@ -198,6 +198,6 @@ public class MenuOptions : IMenu
 
 	public override string ToString()
 	{
-		return string.Format("Options");
+		return "Options";
 	}
 }

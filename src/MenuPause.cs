@@ -15,8 +15,8 @@ public class MenuPause : IMenu
 
  	void Start()
 	{
-		ResumeButton.GetComponent<ButtonEventHandler>().onTouchUpInside += BackButtonOnClick;
-		MainMenuButton.GetComponent<ButtonEventHandler>().onTouchUpInside += MainMenuButtonOnClick;
+		ResumeButton.onTouchUpInside += BackButtonOnClick;
+		MainMenuButton.onTouchUpInside += MainMenuButtonOnClick;
 		AchievementsButton.onTouchUpInside += OnAchButtonPress;
 
 		m_PlayerObject = FindObjectOfType(typeof(GamePlayer)) as GamePlayer;
@@ -74,6 +74,6 @@ public class MenuPause : IMenu
 
 	public override string ToString()
 	{
-		return string.Format("Pause");
+		return "Pause";
 	}
 }

@@ -918,14 +918,14 @@ public class MenuPlay : IMenu
 
     public override string ToString()
     {
-        return string.Format("Play");
+        return "Play";
     }
 
     private void InitCollectableItem()
     {
         csGranRun runManager = FindObjectOfType<csGranRun>();
 
-        GameObject g = Instantiate(runManager.PickupPrefabs.CollectablesCharacterPrefab) as GameObject;
+        GameObject g = Instantiate(runManager.PickupPrefabs.CollectablesCharacterPrefab);
         g.transform.parent = CollectableParentContainer.transform;
         g.layer = CollectableParentContainer.layer;
         g.transform.localPosition = Vector3.zero;

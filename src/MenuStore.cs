@@ -224,8 +224,8 @@ public class MenuStore : IMenu
 	// Use this for initialization
 	void Start ()
     {
-        BackButton.GetComponent<ButtonEventHandler>().onTouchUpInside += BackButtonOnClick;
-        MoreCoinsButton.GetComponent<ButtonEventHandler>().onTouchUpInside += MoreCoinsButtonOnClick;
+        BackButton.onTouchUpInside += BackButtonOnClick;
+        MoreCoinsButton.onTouchUpInside += MoreCoinsButtonOnClick;
         FreeCoinsButton.onTouchUpInside += FreeCoinsButtonOnClick;
         MoreGamesButton.onTouchUpInside += OnMoreGamesClick;
 
