@@ -441,7 +441,7 @@ public class MenuCostume : IMenu
                 NGUITools.SetActive(skinA, true);
             }
             SetCharacterTick(indexA);
-            skinA.transform.localPosition = new Vector3(-190.0f, CharacterSelectHeight, 1);
+            skinA.transform.localPosition = new Vector3(-CharacterSelectDistance, CharacterSelectHeight, 1);
             skinA.transform.localScale = new Vector3(0.35f, 0.35f, 0.035f);
         }
         if (skinB != null)
@@ -472,7 +472,7 @@ public class MenuCostume : IMenu
                 NGUITools.SetActive(skinD, true);
             }
             SetCharacterTick(indexD);
-            skinD.transform.localPosition = new Vector3(left?CharacterSelectDistance:-190, CharacterSelectHeight, 1);
+            skinD.transform.localPosition = new Vector3(left?CharacterSelectDistance:-CharacterSelectDistance, CharacterSelectHeight, 1);
             skinD.transform.localScale = new Vector3(0.01f, 0.01f, 0.01f);
             
         }
@@ -633,7 +633,7 @@ public class MenuCostume : IMenu
                 {
                     float action = Mathf.Lerp(1.0f, 0.35f, t);
                     skinB.transform.localScale = new Vector3(action, action, action * 0.1f);
-                    float action2 = Mathf.Lerp(0.01f,-190, t);
+                    float action2 = Mathf.Lerp(0.01f,-CharacterSelectDistance, t);
                     skinB.transform.localPosition = new Vector3(action2, CharacterSelectHeight, 1);
                 }
                 if (skinC != null)
@@ -656,7 +656,7 @@ public class MenuCostume : IMenu
                 {
                     float action = Mathf.Lerp(0.35f, 1f, t);
                     skinA.transform.localScale = new Vector3(action,action,action* 0.1f);
-                    float action2 = Mathf.Lerp(-190, 0.0f, t);
+                    float action2 = Mathf.Lerp(-CharacterSelectDistance, 0.0f, t);
                     skinA.transform.localPosition = new Vector3(action2, CharacterSelectHeight, -100);
                 }
                 if (skinB != null)

@@ -321,27 +321,27 @@ public class MenuDeath : IMenu
     {
         int numberOfUpgrades = 0;
 
-        if (GameData.TimeSlowLevel < 5 && GameData.CoinsToSpend >= PlayerData.TimeSlowPrices[GameData.TimeSlowLevel])
+        if (GameData.TimeSlowLevel < GameConstants.UpgradeMaxLevel && GameData.CoinsToSpend >= PlayerData.TimeSlowPrices[GameData.TimeSlowLevel])
         {
             numberOfUpgrades++;
         }
-        if (GameData.SprintLevel < 5 && GameData.CoinsToSpend >= PlayerData.SprintPrices[GameData.SprintLevel])
+        if (GameData.SprintLevel < GameConstants.UpgradeMaxLevel && GameData.CoinsToSpend >= PlayerData.SprintPrices[GameData.SprintLevel])
         {
             numberOfUpgrades++;
         }
-        if (GameData.InvincibilityLevel < 5 && GameData.CoinsToSpend >= PlayerData.InvincibilityPrices[GameData.InvincibilityLevel])
+        if (GameData.InvincibilityLevel < GameConstants.UpgradeMaxLevel && GameData.CoinsToSpend >= PlayerData.InvincibilityPrices[GameData.InvincibilityLevel])
         {
             numberOfUpgrades++;
         }
-        if (GameData.CoinMultiplierLevel < 5 && GameData.CoinsToSpend >= PlayerData.CoinMultiplierPrices[GameData.CoinMultiplierLevel])
+        if (GameData.CoinMultiplierLevel < GameConstants.UpgradeMaxLevel && GameData.CoinsToSpend >= PlayerData.CoinMultiplierPrices[GameData.CoinMultiplierLevel])
         {
             numberOfUpgrades++;
         }
-        if (GameData.MagnetLevel < 5 && GameData.CoinsToSpend >= PlayerData.MagnetPrices[GameData.MagnetLevel])
+        if (GameData.MagnetLevel < GameConstants.UpgradeMaxLevel && GameData.CoinsToSpend >= PlayerData.MagnetPrices[GameData.MagnetLevel])
         {
             numberOfUpgrades++;
         }
-        if (GameData.TripleValueLevel < 5 && GameData.CoinsToSpend >= PlayerData.TripleValuePrices[GameData.TripleValueLevel])
+        if (GameData.TripleValueLevel < GameConstants.UpgradeMaxLevel && GameData.CoinsToSpend >= PlayerData.TripleValuePrices[GameData.TripleValueLevel])
         {
             numberOfUpgrades++;
         }

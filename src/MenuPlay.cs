@@ -602,14 +602,14 @@ public class MenuPlay : IMenu
         m_DistanceShown = true;
 
         DistancePanelLabel.text = distance.ToString("N0") + "m";
-        TweenPosition posTween = TweenPosition.Begin(DistancePanelObject, 0.5f, new Vector3(100f, -270f, 0f));
+        TweenPosition posTween = TweenPosition.Begin(DistancePanelObject, POSITION_TWEEN_TIME, new Vector3(100f, -270f, 0f));
 
         yield return new WaitForSeconds(3.5f);
 
-        posTween = TweenPosition.Begin(DistancePanelObject, 0.5f, new Vector3(-100f, -270f, 0f));
+        posTween = TweenPosition.Begin(DistancePanelObject, POSITION_TWEEN_TIME, new Vector3(-100f, -270f, 0f));
         posTween.method = UITweener.Method.EaseInOut;
 
-        yield return new WaitForSeconds(0.5f);
+        yield return new WaitForSeconds(POSITION_TWEEN_TIME);
 
         m_DistanceShown = false;
     }
@@ -894,7 +894,7 @@ public class MenuPlay : IMenu
             if (m_ChavPanelShowing)
             {
                 m_ChavPanelShowing = false;
-                TweenPosition posTween = TweenPosition.Begin(PunkPanelObject, 0.5f, new Vector3(-100f, -360f, 0f));
+                TweenPosition posTween = TweenPosition.Begin(PunkPanelObject, POSITION_TWEEN_TIME, new Vector3(-100f, -360f, 0f));
                 posTween.method = UITweener.Method.EaseInOut;
             }
         }
