@@ -1,5 +1,5 @@
 /*
- * One short test a job of shared/jobs.md, each through the scene that example/ builds.
+ * One short test for each thing the game does for its player, each through the scene that example/ builds.
  */
 using System;
 using System.Linq;

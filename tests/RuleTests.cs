@@ -1,5 +1,5 @@
 /*
- * The rules, branches and error paths that the jobs rest on, grouped by part.
+ * The rules, branches and error paths that those tests rest on, grouped by part.
  */
 using System;
 using System.Linq;
