@@ -24,7 +24,7 @@ public static class PoolingManager
             }
         }
 
-        GameObject clone = (GameObject)Object.Instantiate(prefab);
+        GameObject clone = Object.Instantiate(prefab);
         m_PrefabOfClone[clone] = prefab;
         return clone;
     }

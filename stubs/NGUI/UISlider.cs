@@ -20,7 +20,7 @@ public class UISlider : MonoBehaviour
                 m_Value = clamped;
                 if (eventReceiver != null && !string.IsNullOrEmpty(functionName))
                 {
-                    eventReceiver.SendMessage(functionName, (object)m_Value);
+                    eventReceiver.SendMessage(functionName, m_Value);
                 }
             }
         }
