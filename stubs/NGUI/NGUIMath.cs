@@ -4,7 +4,6 @@
 // high; see UIWidget.LocalSize). Rectangles are carried up through each parent's localScale and
 // localPosition (rotation ignored) until root, so the bounds are in root's own units; z size is the
 // spread of the widgets' z.
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -31,11 +30,11 @@ public static class NGUIMath
                 Vector3 scale = t.localScale;
                 Vector3 position = t.localPosition;
                 centre = new Vector3(position.x + scale.x * centre.x, position.y + scale.y * centre.y, position.z + scale.z * centre.z);
-                width *= Math.Abs(scale.x);
-                height *= Math.Abs(scale.y);
+                width *= Mathf.Abs(scale.x);
+                height *= Mathf.Abs(scale.y);
             }
-            min = new Vector3(Math.Min(min.x, centre.x - width / 2f), Math.Min(min.y, centre.y - height / 2f), Math.Min(min.z, centre.z));
-            max = new Vector3(Math.Max(max.x, centre.x + width / 2f), Math.Max(max.y, centre.y + height / 2f), Math.Max(max.z, centre.z));
+            min = new Vector3(Mathf.Min(min.x, centre.x - width / 2f), Mathf.Min(min.y, centre.y - height / 2f), Mathf.Min(min.z, centre.z));
+            max = new Vector3(Mathf.Max(max.x, centre.x + width / 2f), Mathf.Max(max.y, centre.y + height / 2f), Mathf.Max(max.z, centre.z));
         }
         return new Bounds((min + max) * 0.5f, max - min);
     }

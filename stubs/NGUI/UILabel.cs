@@ -2,7 +2,6 @@
 // label by its font size) and each line as localScale.y high. The text is laid out in lines when its
 // size is asked: broken at '\n' and, when lineWidth is set, wrapped at spaces so no line is wider
 // than lineWidth.
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -48,12 +47,12 @@ public class UILabel : UIWidget
     // Longest line in characters by the number of lines.
     internal override void LocalSize(out float width, out float height)
     {
-        float scale = Math.Abs(transform.localScale.x);
+        float scale = Mathf.Abs(transform.localScale.x);
         List<string> lines = Wrap(text ?? string.Empty, lineWidth > 0 && scale > 0f ? (int)(lineWidth / scale) : 0);
         int longest = 0;
         foreach (string line in lines)
         {
-            longest = Math.Max(longest, line.Length);
+            longest = Mathf.Max(longest, line.Length);
         }
         width = longest;
         height = lines.Count;

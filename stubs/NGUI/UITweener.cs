@@ -1,7 +1,7 @@
 // Stands in for NGUI's UITweener: the base of the tweens. While enabled it moves from `from` to `to`
 // (or back, when played in reverse) over `duration` seconds of Time.deltaTime, eased by `method`;
-// at the end it disables itself. As in NGUI, a tween
-// plays as soon as it is enabled, and one added to an object starts enabled.
+// at the end it disables itself. As in NGUI, a tween plays as soon as it is enabled, and one added
+// to an object starts enabled.
 using System;
 using UnityEngine;
 
